@@ -10,7 +10,6 @@ using Bentley.Building.Mechanical.ComponentLibrary.Common.Manufacturing;
 using Bentley.Building.Mechanical.ComponentLibrary.Common.Manufacturing.Enums;
 using Bentley.Building.Mechanical.ComponentLibrary.Common.catalogData;
 using Bentley.Building.Mechanical.ComponentLibrary.Common.DrawGeometry;
-using Bentley.Building.Mechanical.ComponentLibrary.Common.DrawGeometry.BaseGeometry;
 using Bentley.Building.Mechanical.ComponentLibrary.Common.Utilities;
 using Bentley.Building.Mechanical.ComponentLibrary.Common.Utilities.SlopedPortUtilities;
 using Bentley.Building.Mechanical.ComponentLibrary.InlineDevices.Round;
@@ -258,7 +257,7 @@ namespace JallaVex
             foreach (var item in l)
             {
                 if (item != null)
-                    item.SetGraphicsType(BMdGraphicsType.Center);
+                    item.SetGraphicsType(BMdGraphicsType.CenterLine);
             }
             eh.AddRange(l);
             return eh;

@@ -52,7 +52,7 @@ namespace JallaVex
             List<ElementHolder> insulationLayer_Left = Insulation_Layer_Left();
             foreach (ElementHolder eh in insulationLayer_Left)
             {
-                eh.SetGraphicsType(BMdGraphicsType.SBGRAPHTYPE_ExternalInsulation, false);
+                eh.SetGraphicsType(BMdGraphicsType.Insulation, false);
             }
 
 
@@ -64,7 +64,7 @@ namespace JallaVex
             List<ElementHolder> insulationLayer_Right = Insulation_Layer_Right();
             foreach (ElementHolder eh in insulationLayer_Right)
             {
-                eh.SetGraphicsType(BMdGraphicsType.SBGRAPHTYPE_ExternalInsulation, false);
+                eh.SetGraphicsType(BMdGraphicsType.Insulation, false);
             }
 
             elements.AddRange(Left_Flange());
@@ -588,7 +588,7 @@ namespace JallaVex
             ElementHolder centerLine = new BMApplication().CreateLineElement(mainBreakLocation, runDirStart);
             centerLine.LineWeight = 1;
             centerLine.LineStyle = 6;
-            centerLine.SetGraphicsType(BMdGraphicsType.SBGRAPHTYPE_CenterLine, false);
+            centerLine.SetGraphicsType(BMdGraphicsType.CenterLine, false);
             elements.Add(centerLine);
 
             return elements;

@@ -179,7 +179,7 @@ namespace JallaVex
             elements.AddRange(Create_CenterLines());
             var list = Insulation_Layer();
             foreach (var item in list)
-                item.SetGraphicsType(BMdGraphicsType.Environment, false);
+                item.SetGraphicsType(BMdGraphicsType.Insulation, false);
             elements.AddRange(list);
             BaseGeometry.SetSymbologyForElementTypes(elements,
                 0, -1, 0, _bmECObject);
@@ -602,7 +602,7 @@ namespace JallaVex
             var lpt3 = DPoint3d.FromXYZ(p1.LocationInMM.X, p1.LocationInMM.Y, p1.LocationInMM.Z);
             lineList.Add(_app.CreateLineElement(lpt3, lpt1));
             foreach (var item in lineList)
-                item?.SetGraphicsType(BMdGraphicsType.Construction, false);
+                item?.SetGraphicsType(BMdGraphicsType.CenterLine, false);
             eh_list.AddRange(lineList);
             return eh_list;
         }

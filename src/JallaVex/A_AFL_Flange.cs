@@ -61,7 +61,7 @@ namespace JallaVex
             List<ElementHolder> insulationL = _class.Insulation_Layer(GrooveWidthA, GrooveWidthA1, FlangeWidthB, FlangeWidthB1, BoltCircleDiameter, HubLength, ShoulderLength, CollarLength, OutsideDiameter,insulationThickness);
             foreach(ElementHolder item in insulationL)
             {
-                item.SetGraphicsType(BMdGraphicsType.LINECODE, false);
+                item.SetGraphicsType(BMdGraphicsType.Insulation, false);
             }
             elements.AddRange(insulationL);
             elements = BM_APP.TranslateElement(elements, DMatrix3d.Rotation(DVector3d.FromXYZ(0, 1, 0), Angle.FromDegrees(180)), DPoint3d.FromXYZ(HubLength, 0, 0));
@@ -122,7 +122,7 @@ namespace JallaVex
             {
                 if (item != null)
                 {
-                    item.SetGraphicsType(BMdGraphicsType.WITHOUT_RULES, false);
+                    item.SetGraphicsType(BMdGraphicsType.CenterLine, false);
                 }
             }
             TotalElements.AddRange(Elements_C);

@@ -188,7 +188,7 @@ namespace JallaVex
 
             foreach (ElementHolder holder12 in collection27)
             {
-                holder12.SetGraphicsType(BMdGraphicsType.NOTDISPLAYED_MODEL_ELEMENT, false);
+                holder12.SetGraphicsType(BMdGraphicsType.Insulation, false);
             }
             this.elements.AddRange(collection27);
             this.elements.AddRange(collection);
@@ -242,7 +242,7 @@ namespace JallaVex
             {
                 if (holder != null)
                 {
-                    holder.SetGraphicsType(BMdGraphicsType.CENTERLINE_COMPONENT_ELEMENT, false);
+                    holder.SetGraphicsType(BMdGraphicsType.CenterLine, false);
                 }
             }
             collection.AddRange(collection2);

@@ -79,7 +79,7 @@ namespace JallaVex
             List<ElementHolder> IL = Insulation_Layer();
             foreach (ElementHolder e in IL)
             {
-                e.SetGraphicsType(BMdGraphicsType.INSULATION, false);
+                e.SetGraphicsType(BMdGraphicsType.Insulation, false);
             }
             elements.AddRange(Create_CenterLines());
             elements.AddRange(IL);
@@ -170,7 +170,7 @@ namespace JallaVex
             {
                 if (centerline != null)
                 {
-                    centerline.SetGraphicsType(BMdGraphicsType.CENTERLINE, false);
+                    centerline.SetGraphicsType(BMdGraphicsType.CenterLine, false);
                 }
             }
             centerLine.AddRange(centerlines);

@@ -208,7 +208,7 @@ namespace JallaVex
             line11.Add(_app.CreateLineElement(LocationInMM2_0, LocationInMM2_1));
             foreach (ElementHolder element in line11)
             {
-                element?.SetGraphicsType(BMdGraphicsType.MechanicalCenterline, false);
+                element?.SetGraphicsType(BMdGraphicsType.CenterLine, false);
             }
 
             CenterLineElement.AddRange(line11);

@@ -205,7 +205,7 @@ namespace JallaVex
             ElementHolder CenterLine1 = centerApp.CreateLineElement(sp, ep);//创建中心线
             CenterLine1.LineWeight = 1;
             CenterLine1.LineStyle = 6;
-            CenterLine1.SetGraphicsType(BMdGraphicsType.Centerline);
+            CenterLine1.SetGraphicsType(BMdGraphicsType.CenterLine);
             CenterLines.Add(CenterLine1);
             return CenterLines;
         }

@@ -89,7 +89,7 @@ namespace JallaVex
 
             foreach (ElementHolder element in Insulation_Layer_1)
             {
-                element.SetGraphicsType(BMdGraphicsType.eGCS_Insulation, false);
+                element.SetGraphicsType(BMdGraphicsType.Insulation, false);
             }
 
             elements_i = options.Insulation_Layer(OuterWidth, InnerWidth, CollarLength, CollarInnerLength, BoltDiameter, BoltHeadLength, HalfLength, RecessDepth, OutsideDiameter, insulationThickness);
@@ -97,7 +97,7 @@ namespace JallaVex
 
             foreach (ElementHolder element in elements_i)
             {
-                element.SetGraphicsType(BMdGraphicsType.eGCS_Insulation, false);
+                element.SetGraphicsType(BMdGraphicsType.Insulation, false);
             }
 
 
@@ -122,7 +122,7 @@ namespace JallaVex
             elements.AddRange(Create_CenterLines());
             // Set Symbology for all created elements
             BaseGeometry.SetSymbologyForElementTypes(elements, 
-                BMColorIndex.ByLevel, 
+                0, 
                 -1, 
                 BMSymbolBasisType.ComponentColor, 
                 _bmECObject);
@@ -193,7 +193,7 @@ namespace JallaVex
             {
                 if (element != null)
                 {
-                    element.SetGraphicsType(BMdGraphicsType.eGCS_Centerline, false);
+                    element.SetGraphicsType(BMdGraphicsType.CenterLine, false);
                 }
             }
 

@@ -136,7 +136,7 @@ elements.AddRange(list2);
 
 var ptl = Insulation_Layer();
 foreach (var E in ptl)
-E.SetGraphicsType(BMdGraphicsType.Ghost, false);
+E.SetGraphicsType(BMdGraphicsType.Insulation, false);
 elements.AddRange(ptl);
 
 Bentley.Building.Mechanical.ComponentLibrary.Common.DrawGeometry.BaseGeometry.SetSymbologyForElementTypes(elements, 0, -1, default(BMSymbolBasisType), _bmECObject);
@@ -290,7 +290,7 @@ DPoint3d ports1 = DPoint3d.FromXYZ(FluidPortImpl.LocationInMM.X,FluidPortImpl.Lo
 
 		foreach (var ptr in centerLines)
 		{
-		    if (null != ptr) ptr.SetGraphicsType(BMdGraphicsType.Construction, false);
+		    if (null != ptr) ptr.SetGraphicsType(BMdGraphicsType.CenterLine, false);
 		}
 		tempCollection.AddRange(centerLines);
  

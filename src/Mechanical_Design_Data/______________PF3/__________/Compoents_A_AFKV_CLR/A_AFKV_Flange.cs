@@ -190,7 +190,7 @@ namespace JallaVex
             List<ElementHolder> aaiu = Insulation_Layer();
             foreach (ElementHolder insulationElement in aaiu)
             {
-                insulationElement.SetGraphicsType(BMdGraphicsType.BMdGraphicsType_Insulation, false);
+                insulationElement.SetGraphicsType(BMdGraphicsType.Insulation, false);
             }
 
             elements.AddRange(aaiu);
@@ -493,7 +493,7 @@ namespace JallaVex
             {
                 if (!object.ReferenceEquals(centerLine, null))
                 {
-                    centerLine.SetGraphicsType(BMdGraphicsType.BMdGraphicsType_Centerline, false);
+                    centerLine.SetGraphicsType(BMdGraphicsType.CenterLine, false);
                 }
             }
 

@@ -67,7 +67,7 @@ namespace JallaVex
             elements = BM_APP.TranslateElement(elements, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Bentley.GeometryNET.Angle.FromDegrees(-90)), DPoint3d.FromXYZ(0, 0, 0));
             elements.AddRange(Create_CenterLines());
             // Set the graphical variants on the cylinders.
-            BaseGeometry.SetSymbologyForElementTypes(elements, symbologyCategories.Cable_Tray, -1, BMSymbolBasisType.Legacy, _bmECObject);
+            BaseGeometry.SetSymbologyForElementTypes(elements, 0, -1, BMSymbolBasisType.Legacy, _bmECObject);
             return elements;
         }
         #endregion
@@ -352,7 +352,7 @@ namespace JallaVex
             {
                 if (pipe != null)
                 {
-                    pipe.SetGraphicsType(BMdGraphicsType.Centerline, false);
+                    pipe.SetGraphicsType(BMdGraphicsType.CenterLine, false);
                 }
             }
             asdasd.AddRange(pipelist);
