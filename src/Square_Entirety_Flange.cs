@@ -71,6 +71,7 @@ namespace JallaVex
             elements.AddRange(insulationLayer_Left);
             elements.AddRange(Right_Flange());
             elements.AddRange(insulationLayer_Right);
+            elements.AddRange(Create_CenterLines());
 
 
 

@@ -87,7 +87,7 @@ namespace JallaVex
         public override List<ElementHolder> Create3DElements()
         {
             elements = new List<ElementHolder>();
-            base.Setup();  //算长度，设置port位置
+            Setup();  //算长度，设置port位置
             ///****************加载层-连接法兰
             List<ElementHolder> Layer1 = new List<ElementHolder>();
 

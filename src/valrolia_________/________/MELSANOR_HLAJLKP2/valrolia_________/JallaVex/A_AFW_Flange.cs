@@ -34,7 +34,7 @@ namespace JallaVex
         public override List<ElementHolder> Create3DElements()
         {
             elements = new List<ElementHolder>();
-            base.Setup();
+            Setup();
             //所有要建立的零件
             //法兰盘
             List<ElementHolder> HC = new List<ElementHolder>();
@@ -323,6 +323,7 @@ namespace JallaVex
                 runPort.LocationInMM = BMEndPrepHelper.PortLocation(runPort, runPort.Direction, csys1, snys1, csys2);
                 var ak = new PlacementPoint(runPort);
                 ak.IsPort = true;
+                _placementPoints.Add(ak);
             }
             LengthAdjustment();
         }
