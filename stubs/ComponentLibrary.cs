@@ -20,6 +20,9 @@ namespace Bentley.Building.Mechanical.ComponentLibrary.Common
         protected FluidPort mainPort;
         protected Port runPort;
 
+        /// <summary>How the host hands the component its catalog object.</summary>
+        public void SetCatalogObject(CatalogObject catalogObject) => _bmECObject = catalogObject;
+
         public abstract List<ElementHolder> Create3DElements();
 
         public virtual void Setup()
