@@ -127,10 +127,7 @@ namespace Bentley.Building.Mechanical.Components
     {
         public PlacementPoint(Port port)
         {
-            Port = port;
         }
-
-        public Port Port { get; }
 
         public bool IsPort { get; set; }
     }
