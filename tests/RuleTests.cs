@@ -62,6 +62,19 @@ namespace JallaVex.Tests
             Near(0.94 * length + 0.5 * WallThickness, other.Ports[1].LocationInMM.X);
         }
 
+        /// <summary>Each lug's bore is cut by a narrower cylinder: no subtraction takes a solid away with a copy of itself.</summary>
+        [Theory]
+        [InlineData("A_AFA_Flange")]
+        [InlineData("A_AFAB_Flange")]
+        [InlineData("A_AFKB_Flange")]
+        [InlineData("A_AFKV_Flange")]
+        public void No_solid_is_cut_by_a_copy_of_itself(string className)
+        {
+            var (elements, _) = Component(className, 200);
+
+            Assert.All(elements, e => Assert.DoesNotContain(e.Tools, tool => tool.Low.Equals(e.Low) && tool.High.Equals(e.High)));
+        }
+
         /// <summary>A_AFW_Flange's own portsinitialization turns the run port to -90°: it faces +Y at the end of the bend.</summary>
         [Fact]
         public void A_AFW_Flange_sets_its_run_port_at_minus_90_degrees()

@@ -92,7 +92,7 @@ namespace JallaVex
             prt_create1 = BM_APP.TranslateElement(prt_create1, DVector3d.FromXYZ(1, 0, 0), DPoint3d.FromXYZ(NeckHeight + WallThickness, 0, 0));
             SolidCylinder prt_create1_cylinder1 = new SolidCylinder(CylinderRadius, CylinderRadius, OverallHeight - NeckHeight, 0, DPoint3d.FromXYZ(OverallHeight + NeckHeight + WallThickness, FlangeWidth * 0.5, -FlangeDepth * 0.5), DVector3d.FromXYZ(-1, 0, 0));
             List<ElementHolder> prt_create1_cylinder1_list = prt_create1_cylinder1.Create3DElements();
-            SolidCylinder prt_create1_cylinder2 = new SolidCylinder(CylinderRadius, CylinderRadius, OverallHeight - NeckHeight, 0, DPoint3d.FromXYZ(OverallHeight + NeckHeight + WallThickness, FlangeWidth * 0.5, -FlangeDepth * 0.5), DVector3d.FromXYZ(-1, 0, 0));
+            SolidCylinder prt_create1_cylinder2 = new SolidCylinder(2 * RibRadius, 2 * RibRadius, OverallHeight - NeckHeight, 0, DPoint3d.FromXYZ(OverallHeight + NeckHeight + WallThickness, FlangeWidth * 0.5, -FlangeDepth * 0.5), DVector3d.FromXYZ(-1, 0, 0));
             List<ElementHolder> prt_create1_cylinder2_list = prt_create1_cylinder2.Create3DElements();
             ElementHolder prt_create1_element1 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(prt_create1_cylinder1_list[0], prt_create1_cylinder2_list[0]);
             prt_create1.Add(prt_create1_element1);

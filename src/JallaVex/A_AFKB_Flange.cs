@@ -131,7 +131,7 @@ namespace JallaVex
                 DVector3d.FromXYZ(-1, 0, 0)
             );
             var cx = kr.Create3DElements();
-            var tj = new SolidCylinder(PipeRadius, PipeRadius,
+            var tj = new SolidCylinder(2 * CoreRadius, 2 * CoreRadius,
                 BodyLength - NeckLength, 0,
                 DPoint3d.FromXYZ(BodyLength + NeckLength + WallThickness, Width * 0.5, -Height * 0.5),
                 DVector3d.FromXYZ(-1, 0, 0)

@@ -98,7 +98,7 @@ HeadReinforcement=BM_APP.TranslateElement(HeadReinforcement,DVector3d.FromXYZ(1,
 
 var cylinder10=new SolidCylinder(BoreRadius, BoreRadius, BodyHeight-EndLength,0, DPoint3d.FromXYZ(BodyHeight+EndLength+WallThickness,FlangeWidth*0.5,-FlangeThickness*0.5), DVector3d.FromXYZ(-1,0,0));
 List<ElementHolder> h5C=cylinder10.Create3DElements();
-var cylinder11=new SolidCylinder(BoreRadius, BoreRadius, BodyHeight-EndLength,0, DPoint3d.FromXYZ(BodyHeight+EndLength+WallThickness,FlangeWidth*0.5,-FlangeThickness*0.5), DVector3d.FromXYZ(-1,0,0));
+var cylinder11=new SolidCylinder(2*HubRadius, 2*HubRadius, BodyHeight-EndLength,0, DPoint3d.FromXYZ(BodyHeight+EndLength+WallThickness,FlangeWidth*0.5,-FlangeThickness*0.5), DVector3d.FromXYZ(-1,0,0));
 List<ElementHolder> h5R=cylinder11.Create3DElements();
 ElementHolder BldSolid=PublicMethod.solid_subtract(h5C[0], h5R[0]);
 HeadReinforcement.Add(BldSolid);

@@ -157,7 +157,7 @@ namespace JallaVex
             SolidCylinder shape21 = new SolidCylinder(CylinderRadius, CylinderRadius, FaceLength - SocketDepth, 0.0, DPoint3d.FromXYZ(FaceLength + SocketDepth + WallThickness, SealWidth * 0.5, -SealHeight * 0.5), DVector3d.FromXYZ(-1, 0, 0));
             List<ElementHolder> elementholders21 = shape21.Create3DElements();
             //按照每次切割大于最小面法兰的直径，得到一个端面
-            SolidCylinder shape22 = new SolidCylinder(CylinderRadius, CylinderRadius, FaceLength - SocketDepth, 0.0, DPoint3d.FromXYZ(FaceLength + SocketDepth + WallThickness, SealWidth * 0.5, -SealHeight * 0.5), DVector3d.FromXYZ(-1, 0, 0));
+            SolidCylinder shape22 = new SolidCylinder(2 * NeckRadius, 2 * NeckRadius, FaceLength - SocketDepth, 0.0, DPoint3d.FromXYZ(FaceLength + SocketDepth + WallThickness, SealWidth * 0.5, -SealHeight * 0.5), DVector3d.FromXYZ(-1, 0, 0));
             List<ElementHolder> elementholders22 = shape22.Create3DElements();
             //对上述端面做切割，留保温层
             
