@@ -75,6 +75,21 @@ namespace JallaVex.Tests
             Assert.All(elements, e => Assert.DoesNotContain(e.Tools, tool => tool.Low.Equals(e.Low) && tool.High.Equals(e.High)));
         }
 
+        /// <summary>Each lug's insulation ring has the lug itself cut out of it, so the ring is as thick as the insulation.</summary>
+        [Theory]
+        [InlineData("A_AFKB_Flange")]
+        [InlineData("A_AFKV_Flange")]
+        public void Lug_insulation_rings_are_as_thick_as_the_insulation(string className)
+        {
+            const double insulation = 25;
+            var (elements, _) = Component(className, 200, insulation);
+
+            List<ElementHolder> rings = elements.Tagged(BMdGraphicsType.Insulation)
+                .Where(e => e.Tools.Count == 1 && Math.Abs(e.Tools[0].Low.Y + e.Tools[0].High.Y) > 1).ToList();
+            Assert.Equal(4, rings.Count);
+            Assert.All(rings, ring => Near(2 * insulation, ring.High.Y - ring.Low.Y - (ring.Tools[0].High.Y - ring.Tools[0].Low.Y)));
+        }
+
         /// <summary>A_AFW_Flange's own portsinitialization turns the run port to -90°: it faces +Y at the end of the bend.</summary>
         [Fact]
         public void A_AFW_Flange_sets_its_run_port_at_minus_90_degrees()

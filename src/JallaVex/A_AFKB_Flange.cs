@@ -490,7 +490,7 @@ namespace JallaVex
                     DVector3d.FromXYZ(-1, 0, 0)
                 );
                 var c3 = new SolidCylinder(
-                    2*CoreRadius, 2*CoreRadius,
+                    PipeRadius, PipeRadius,
                     BodyLength - NeckLength, 0,
                     DPoint3d.FromXYZ(0, -Width * 0.5, -Height * 0.5),
                     DVector3d.FromXYZ(-1, 0, 0)

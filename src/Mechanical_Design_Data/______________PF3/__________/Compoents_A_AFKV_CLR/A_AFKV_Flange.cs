@@ -420,7 +420,7 @@ namespace JallaVex
                 list1.Add(zh);
                 //得到列表
                 SolidCylinder shape23 = new SolidCylinder(CylinderRadius + 2 * insulationThickness, CylinderRadius + 2 * insulationThickness, FaceLength - SocketDepth, 0.0, DPoint3d.FromXYZ(0, -SealWidth * 0.5, -SealHeight * 0.5), DVector3d.FromXYZ(-1, 0, 0));
-                SolidCylinder shape24 = new SolidCylinder(2 * NeckRadius, 2 * NeckRadius, FaceLength - SocketDepth, 0.0, DPoint3d.FromXYZ(0, -SealWidth * 0.5, -SealHeight * 0.5), DVector3d.FromXYZ(-1, 0, 0));
+                SolidCylinder shape24 = new SolidCylinder(CylinderRadius, CylinderRadius, FaceLength - SocketDepth, 0.0, DPoint3d.FromXYZ(0, -SealWidth * 0.5, -SealHeight * 0.5), DVector3d.FromXYZ(-1, 0, 0));
                 List<ElementHolder> elh3 = shape23.Create3DElements();
                 List<ElementHolder> elh4 = shape24.Create3DElements();
                 ElementHolder mzh1 = PublicMethod.solid_subtract(elh3[0], elh4[0]);
