@@ -88,7 +88,7 @@ semifinish.Add(create_flange_shape());
 
 ElementHolder solid3= PublicMethod.solid_unite(semifinish.ToArray());
 
- list.Add((ElementHolder)solid3.Clone());
+ list.Add(solid3.Clone());
 
  list=BM_APP.TranslateElement(list, DMatrix3d.Rotation(DVector3d.FromXYZ(-1,0,0),Angle.FromDegrees(180)), DPoint3d.FromXYZ(0,0,0));
 
@@ -111,7 +111,7 @@ ElementHolder BldSolid1=PublicMethod.solid_subtract(h6C[0], h6R[0]);
 HeadReinforcement.Add(BldSolid1);
 
 ElementHolder solid2= PublicMethod.solid_unite(HeadReinforcement.ToArray());
-Finish2.Add((ElementHolder)solid2.Clone());
+Finish2.Add(solid2.Clone());
 
 Finish2=BM_APP.TranslateElement(Finish2, DMatrix3d.Rotation(DVector3d.FromXYZ(1,0,0),Angle.FromDegrees(-180)), DPoint3d.FromXYZ(0,0,0));
 
@@ -236,7 +236,7 @@ insulation_layer.Add(Up3);
 
 ElementHolder solid3= PublicMethod.solid_unite(insulation_layer.ToArray());
 
- insulation_layer1.Add((ElementHolder)solid3.Clone());
+ insulation_layer1.Add(solid3.Clone());
 
  insulation_layer1=Bapp.TranslateElement(insulation_layer1, DMatrix3d.Rotation(DVector3d.FromXYZ(0,1,0),Angle.FromDegrees(180)), DPoint3d.FromXYZ(EndLength*2+WallThickness,0,0));
 

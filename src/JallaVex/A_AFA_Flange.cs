@@ -83,7 +83,7 @@ namespace JallaVex
             eh.Add(create_flange_shape());
 
             ElementHolder final_shape_1 = MELSANOR_ZYJC_CLR.PublicMethod.solid_unite(eh.ToArray());
-            prt_1.Add((ElementHolder)final_shape_1.Clone());
+            prt_1.Add(final_shape_1.Clone());
             prt_1 = BM_APP.TranslateElement(prt_1, DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(180)), DPoint3d.FromXYZ(0, 0, 0));
 
 
@@ -106,7 +106,7 @@ namespace JallaVex
 
             ElementHolder final_shape_2 = MELSANOR_ZYJC_CLR.PublicMethod.solid_unite(prt_create1.ToArray());
 
-            prt_2.Add((ElementHolder)final_shape_2.Clone());
+            prt_2.Add(final_shape_2.Clone());
             prt_2 = BM_APP.TranslateElement(prt_2, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(-180)), DPoint3d.FromXYZ(0, 0, 0));
 
             prt_temp.AddRange(eh);
@@ -224,7 +224,7 @@ namespace JallaVex
                 eh.Add(prt4_1);
                 eh.Add(prt5_1);
                 ElementHolder final_shape = MELSANOR_ZYJC_CLR.PublicMethod.solid_unite(eh.ToArray());
-                prt_temp.Add((ElementHolder)final_shape.Clone());
+                prt_temp.Add(final_shape.Clone());
                 prt_temp = bmAPP.TranslateElement(prt_temp, DMatrix3d.Rotation(DVector3d.FromXYZ(0, 1, 0), Angle.FromDegrees(180)), DPoint3d.FromXYZ(2 * NeckHeight+WallThickness, 0, 0));
                 eh.AddRange(prt_temp);
             }

@@ -137,13 +137,13 @@ namespace JallaVex
             //合并外面体，此为只带突面法兰的第一个零件
             ElementHolder eh1_2a = PublicMethod.solid_unite(tmp_list5.ToArray());
             
-            out1.Add((ElementHolder)eh1_2a.Clone());
+            out1.Add(eh1_2a.Clone());
             out1 = BM_APP.TranslateElement(out1, DVector3d.FromXYZ(1, 0, 0), DPoint3d.FromXYZ(0, 0, SealHeight));
 
             Layer1.AddRange(out1);
             ElementHolder eh1_2b = PublicMethod.solid_unite(tmp_list9.ToArray());
 
-            tmp_list1.Add((ElementHolder)eh1_2b.Clone());
+            tmp_list1.Add(eh1_2b.Clone());
             tmp_list1 = BM_APP.TranslateElement(tmp_list1, DVector3d.FromXYZ(1, 0, 0), DPoint3d.FromXYZ(0, 0, SealHeight));
 
             Layer1.AddRange(tmp_list1);
@@ -175,7 +175,7 @@ namespace JallaVex
             Layer1.Add(zhu38);
             ElementHolder cc1 = PublicMethod.solid_unite(zhu29, zhu38);
             
-            CLayer1.Add((ElementHolder)cc1.Clone());
+            CLayer1.Add(cc1.Clone());
             CLayer1 = BM_APP.TranslateElement
                 (CLayer1, DVector3d.FromXYZ(1, 0, 0), DPoint3d.FromXYZ(0, 0, SealHeight));
             Layer1.AddRange(CLayer1);
@@ -458,7 +458,7 @@ namespace JallaVex
                 //建立法兰外部突面保温部分
                 var eh1_1 = PublicMethod.solid_unite(list1.ToArray());
                 
-                list3.Add((ElementHolder)eh1_1.Clone());
+                list3.Add(eh1_1.Clone());
                 list3 = this.BM_APP.TranslateElement(list3, DMatrix3d.Rotation(DVector3d.FromXYZ(0.0, 0.0, 1.0), Angle.FromDegrees(180)), DPoint3d.FromXYZ(SocketDepth * 2.0 + WallThickness, 0, 0));
                 list0.AddRange(list3);
             }

@@ -72,7 +72,7 @@ namespace JallaVex
 
             elements.AddRange(Create_CenterLines());
 
-            BaseGeometry.SetSymbologyForElementTypes(elements, 0, (int)-1, BMSymbolBasisType.BySystem, _bmECObject);
+            BaseGeometry.SetSymbologyForElementTypes(elements, 0, -1, BMSymbolBasisType.BySystem, _bmECObject);
 
             return elements;
         }
@@ -92,7 +92,7 @@ namespace JallaVex
             NutSize = BaseDiameter * 0.13;
             OutsideDiameter = _bmECObject.GetDoubleValueInMM("OUTSIDE_DIAMETER");
             WallThickness = _bmECObject.GetDoubleValueInMM("WALL_THICKNESS");
-            connector = ((IECValueContainer)_bmECObject.Ports[1].Instance)["END_PREPARATION"].StringValue == "THREADED_FEMALE";
+            connector = _bmECObject.Ports[1].Instance["END_PREPARATION"].StringValue == "THREADED_FEMALE";
             if (connector == false)
             {
                 componentLength = LengthToEnd;
@@ -164,7 +164,7 @@ namespace JallaVex
             InterpolationCurve intc = new InterpolationCurveClass();
             intc.SetFitPoints(ref points3);
             BsplineCurveElement buildingspline3 = app.CreateBsplineCurveElement2(null, intc);
-            ElementHolder element3 = MELSANOR_ZYJC_CLR.PublicMethod.convertToElementHolder((Element)buildingspline3);
+            ElementHolder element3 = MELSANOR_ZYJC_CLR.PublicMethod.convertToElementHolder(buildingspline3);
             
             //Arc
             DPoint3d[] points4 = new DPoint3d[3];
@@ -198,7 +198,7 @@ namespace JallaVex
             InterpolationCurve intc2 = new InterpolationCurveClass();
             intc.SetFitPoints(ref points7);
             BsplineCurveElement buildingspline4 = app.CreateBsplineCurveElement2(null, intc);
-            ElementHolder element7 = MELSANOR_ZYJC_CLR.PublicMethod.convertToElementHolder((Element)buildingspline4);
+            ElementHolder element7 = MELSANOR_ZYJC_CLR.PublicMethod.convertToElementHolder(buildingspline4);
 
             //Arc
             DPoint3d[] points8 = new DPoint3d[3];
@@ -349,8 +349,8 @@ namespace JallaVex
         {
             _mainLength = length / 2;
             _runLength = length / 2;
-            _angle.Degrees = Angle.FromDegrees(0).Degrees;
-            _angleDir.Degrees = Angle.FromDegrees(0).Degrees;
+            _angle.Degrees = 0;
+            _angleDir.Degrees = 0;
             _portOffset = 0;
 
             portsinitialization();

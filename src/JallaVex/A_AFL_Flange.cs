@@ -6,7 +6,7 @@ using Bentley.Building.Mechanical.ComponentLibrary.Common.DrawGeometry;
 using Bentley.Building.Mechanical.ComponentLibrary.InlineDevices.Round.Reducers;
 using Bentley.Building.Mechanical.Components.Graphics;
 using Bentley.Building.Mechanical.ComponentLibrary.InlineDevices.Round;
-#region Defuault References
+#region Default References
 using Bentley.ECObjects.Instance;
 using Bentley.ECObjects.Schema;
 using Bentley.ECObjects.XML;

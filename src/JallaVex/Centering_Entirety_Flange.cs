@@ -497,8 +497,8 @@ namespace JallaVex
             FluidPort mport = this.mainPort;
             Port port = this.runPort;
             List<ElementHolder> CenterlineEles = new List<ElementHolder>();
-            DPoint3d mpoint = DPoint3d.FromXYZ((double)mport.LocationInMM.X + (double)this.componentLength, (double)mport.LocationInMM.Y, (double)mport.LocationInMM.Z);
-            DPoint3d mpoint2 = DPoint3d.FromXYZ((double)mport.LocationInMM.X, (double)mport.LocationInMM.Y, (double)mport.LocationInMM.Z);
+            DPoint3d mpoint = DPoint3d.FromXYZ(mport.LocationInMM.X + this.componentLength, mport.LocationInMM.Y, mport.LocationInMM.Z);
+            DPoint3d mpoint2 = DPoint3d.FromXYZ(mport.LocationInMM.X, mport.LocationInMM.Y, mport.LocationInMM.Z);
             CenterlineEles.Add(this._app.CreateLineElement(mpoint2, mpoint));
 
             foreach (ElementHolder elementHolder in CenterlineEles)
@@ -520,9 +520,9 @@ namespace JallaVex
             List<ElementHolder> listEleholder = new List<ElementHolder>();
 
             DPoint3d[] dPoint3DS = new DPoint3d[numSides];
-            double AngleInRadians = Math.PI / (double)numSides;
+            double AngleInRadians = Math.PI / numSides;
             double Radius = length / (2.0 * Math.Sin(AngleInRadians));
-            double num1 = 2.0 * Math.PI / (double)numSides;
+            double num1 = 2.0 * Math.PI / numSides;
             Bentley.GeometryNET.Angle angle = new Bentley.GeometryNET.Angle();
             angle.Radians = num1 / 2.0;
             for (int index = 0; index < numSides; ++index)

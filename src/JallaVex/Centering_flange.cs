@@ -211,8 +211,8 @@ namespace JallaVex
             this.OverallLength = LENGTH * 0.8;
             this.RingSpacing = LENGTH * 0.13;
 
-            this.OuterDiameter = (double)this._bmECObject.GetDoubleValueInMM("OUTSIDE_DIAMETER");
-            this.WallThickness = (double)this._bmECObject.GetDoubleValueInMM("WALL_THICKNESS");
+            this.OuterDiameter = this._bmECObject.GetDoubleValueInMM("OUTSIDE_DIAMETER");
+            this.WallThickness = this._bmECObject.GetDoubleValueInMM("WALL_THICKNESS");
             this.Radius = this.CollarHeight = this.SpigotLength = 0.45 * AxialLength;
             δ = this.Inset - 0.0;
 
@@ -234,7 +234,7 @@ namespace JallaVex
         public List<ElementHolder> Create_CenterLines()
         {
             List<ElementHolder> collection = new List<ElementHolder>();
-            FluidPort mainPort = (FluidPort)this.mainPort;
+            FluidPort mainPort = this.mainPort;
             Port runPort = this.runPort;
             List<ElementHolder> collection2 = new List<ElementHolder>();
             collection2.Add(this._app.CreateLineElement(DPoint3d.FromXYZ(mainPort.LocationInMM.X, mainPort.LocationInMM.Y, mainPort.LocationInMM.Z), DPoint3d.FromXYZ((mainPort.LocationInMM.X + this.componentLength), mainPort.LocationInMM.Y, mainPort.LocationInMM.Z)));
