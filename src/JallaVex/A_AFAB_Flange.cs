@@ -447,16 +447,16 @@ public static ElementHolder create_prism_solid(double length, double height ,int
 	var vertexList = new DPoint3d[numSides];
 
 	
-	double rotate_angle = Math.PI/numSides;
-	double polygon_radius=length/(2*Math.Sin(rotate_angle));
+	double halfAngle = Math.PI/numSides;
+	double circumradius=length/(2*Math.Sin(halfAngle));
     
-    double central_angle = 2*Math.PI/numSides;
-	Angle angle_trans;angle_trans=new Angle();
-    angle_trans.Radians = central_angle / 2;
+    double centralAngle = 2*Math.PI/numSides;
+	Angle vertexAngle;vertexAngle=new Angle();
+    vertexAngle.Radians = centralAngle / 2;
     for (int i = 0; i < numSides; i++)
     {
-        angle_trans.Radians += central_angle;
-        vertexList[i] = Utils.FromCylindrical(polygon_radius, angle_trans, height);
+        vertexAngle.Radians += centralAngle;
+        vertexList[i] = Utils.FromCylindrical(circumradius, vertexAngle, height);
 		
 
     }

@@ -432,17 +432,17 @@ namespace JallaVex
             BMApplication BM_APP = new BMApplication();
             List<ElementHolder> solid_element_list = new List<ElementHolder>();
             DPoint3d[] polygon = new DPoint3d[numSides];     
-            double halfAng = Math.PI / numSides;
-            double LXR = length / (2 * Math.Sin(halfAng));
-            double ang = 2.0 * Math.PI / numSides;
-            Angle θ;
-            θ = new Angle();          
-            θ.Radians = ang / 2;            
+            double halfAngle = Math.PI / numSides;
+            double circumradius = length / (2 * Math.Sin(halfAngle));
+            double centralAngle = 2.0 * Math.PI / numSides;
+            Angle vertexAngle;
+            vertexAngle = new Angle();          
+            vertexAngle.Radians = centralAngle / 2;            
             ElementHolder shape_temp, line_intersect;         
             for (int i = 0; i < numSides; i++)
             {
-                θ.Radians += ang;
-                polygon[i] = Utils.FromCylindrical(LXR,θ, height);
+                vertexAngle.Radians += centralAngle;
+                polygon[i] = Utils.FromCylindrical(circumradius,vertexAngle, height);
             }
             shape_temp = BM_APP.CreateShapeElement(polygon);           
             line_intersect = BM_APP.CreateLineElement(DPoint3d.FromXYZ(0, 0, -height), DPoint3d.Zero);            

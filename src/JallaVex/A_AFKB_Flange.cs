@@ -624,18 +624,18 @@ namespace JallaVex
             var app = new BMApplication();
             var solid = new List<ElementHolder>();
             var pts = new DPoint3d[numSides];
-            var n = Math.PI/numSides;
-            var r1 = length / (2 * Math.Sin(n)) ;
-            var angle1 = 2 * Math.PI / numSides;
-            var ang = new Angle
+            var halfAngle = Math.PI/numSides;
+            var circumradius = length / (2 * Math.Sin(halfAngle)) ;
+            var centralAngle = 2 * Math.PI / numSides;
+            var vertexAngle = new Angle
             {
-                Radians = angle1/2
+                Radians = centralAngle/2
             };
             for (var i = 0; i < numSides; i++)
             {
-                ang.Radians += angle1;
-                pts[i] = Utils.FromCylindrical(r1,
-                    ang, height);
+                vertexAngle.Radians += centralAngle;
+                pts[i] = Utils.FromCylindrical(circumradius,
+                    vertexAngle, height);
             }
             var shape = app.CreateShapeElement(pts);
             var line = app.CreateLineElement(DPoint3d.FromXYZ(0, 0,-height),

@@ -522,17 +522,17 @@ namespace JallaVex
             var app = new BMApplication();
             List<ElementHolder> el = new List<ElementHolder> { };
             DPoint3d[] dp = new DPoint3d[numSides];
-            double roundangle = System.Math.PI / numSides;//求每一角度所占弧度
-            double r = length / (2.0 * System.Math.Sin(roundangle));//构造出来的多边形为正多边形
+            double halfAngle = System.Math.PI / numSides;//求每一角度所占弧度
+            double circumradius = length / (2.0 * System.Math.Sin(halfAngle));//构造出来的多边形为正多边形
             // 确认顶点在底面的位置
-            double angleStep = 2.0 * System.Math.PI / numSides;//求出旋转一周后，各等分的角度
-            Angle angle = new Angle();
-            angle.Radians = angleStep / 2.0;//六边形的一边出发
+            double centralAngle = 2.0 * System.Math.PI / numSides;//求出旋转一周后，各等分的角度
+            Angle vertexAngle = new Angle();
+            vertexAngle.Radians = centralAngle / 2.0;//六边形的一边出发
             //确认各个顶点的坐标值
             for (int i = 0; i < numSides; ++i)
             {
-                angle.Radians += angleStep;//逐个角度加等分值
-                dp[i] = Utils.FromCylindrical(r, angle, height);//圆柱坐标X,Y,Z
+                vertexAngle.Radians += centralAngle;//逐个角度加等分值
+                dp[i] = Utils.FromCylindrical(circumradius, vertexAngle, height);//圆柱坐标X,Y,Z
             }
             ElementHolder eh1 = app.CreateShapeElement(dp, -1);
             ElementHolder eh2 = app.CreateLineElement(DPoint3d.FromXYZ(0, 0, -height), DPoint3d.Zero);

@@ -389,16 +389,16 @@ namespace JallaVex
             BMApplication BM_APP = new BMApplication();
             List<ElementHolder> elementHolders = new List<ElementHolder>();
             DPoint3d[] points = new DPoint3d[numSides];
-            double interiorAngle = Math.PI / numSides;
-            double apothem = length / (2 * Math.Sin(interiorAngle));
-            double sectorAngle = 2 * Math.PI / numSides;
+            double halfAngle = Math.PI / numSides;
+            double circumradius = length / (2 * Math.Sin(halfAngle));
+            double centralAngle = 2 * Math.PI / numSides;
             Angle vertexAngle = new Angle();
-            vertexAngle.Radians = sectorAngle / 2;
+            vertexAngle.Radians = centralAngle / 2;
 
             for (int i = 0; i < numSides; i++)
             {
-                vertexAngle.Radians += sectorAngle;
-                points[i] = Utils.FromCylindrical(apothem, vertexAngle, height);
+                vertexAngle.Radians += centralAngle;
+                points[i] = Utils.FromCylindrical(circumradius, vertexAngle, height);
             }
 
             ElementHolder prismProfile = BM_APP.CreateShapeElement(points, -1);

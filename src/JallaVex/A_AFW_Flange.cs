@@ -368,15 +368,15 @@ namespace JallaVex
             var bmApp = new BMApplication();
             var ehs1 = new List<ElementHolder>();
             var pts = new DPoint3d[numSides];
-            double central = System.Math.PI / numSides;// 中心角   
-            double d = length / (2 * System.Math.Sin(central));      // 返回半径(顶点到中心点距离)   
-            double intengnal = 2 * System.Math.PI / numSides;  //内角   
-            var angle1 = new Bentley.GeometryNET.Angle();
-            angle1.Radians = intengnal / 2;
+            double halfAngle = System.Math.PI / numSides;// 中心角的一半   
+            double circumradius = length / (2 * System.Math.Sin(halfAngle));      // 返回半径(顶点到中心点距离)   
+            double centralAngle = 2 * System.Math.PI / numSides;  //中心角   
+            var vertexAngle = new Bentley.GeometryNET.Angle();
+            vertexAngle.Radians = centralAngle / 2;
             for (int i = 0; i < numSides; i++)
             {
-                angle1.Radians = angle1.Radians + intengnal;
-                pts[i] = Utils.FromCylindrical(d, angle1, height);  //第i个顶点的坐标   
+                vertexAngle.Radians = vertexAngle.Radians + centralAngle;
+                pts[i] = Utils.FromCylindrical(circumradius, vertexAngle, height);  //第i个顶点的坐标   
             }
             ElementHolder ac1 = bmApp.CreateShapeElement(pts, -1);
             ElementHolder ac2 = bmApp.CreateLineElement(DPoint3d.FromXYZ(0, 0, -height), DPoint3d.Zero);

@@ -520,15 +520,15 @@ namespace JallaVex
             List<ElementHolder> listEleholder = new List<ElementHolder>();
 
             DPoint3d[] dPoint3DS = new DPoint3d[numSides];
-            double AngleInRadians = Math.PI / numSides;
-            double Radius = length / (2.0 * Math.Sin(AngleInRadians));
-            double num1 = 2.0 * Math.PI / numSides;
-            Bentley.GeometryNET.Angle angle = new Bentley.GeometryNET.Angle();
-            angle.Radians = num1 / 2.0;
+            double halfAngle = Math.PI / numSides;
+            double circumradius = length / (2.0 * Math.Sin(halfAngle));
+            double centralAngle = 2.0 * Math.PI / numSides;
+            Bentley.GeometryNET.Angle vertexAngle = new Bentley.GeometryNET.Angle();
+            vertexAngle.Radians = centralAngle / 2.0;
             for (int index = 0; index < numSides; ++index)
             {
-                angle.Radians += num1;
-                dPoint3DS[index] = Utils.FromCylindrical(Radius, angle, height);
+                vertexAngle.Radians += centralAngle;
+                dPoint3DS[index] = Utils.FromCylindrical(circumradius, vertexAngle, height);
             }
 
             ElementHolder shapeElement = BM_app1.CreateShapeElement(dPoint3DS);

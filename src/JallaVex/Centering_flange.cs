@@ -273,16 +273,16 @@ namespace JallaVex
             List<ElementHolder> holders = new List<ElementHolder>();
 
             DPoint3d[] points = new DPoint3d[numSides];
-            double radian = Math.PI / numSides;
-            double num4 = length / (2.0 * Math.Sin(radian));
-            double d = (2.0 * Math.PI) / numSides;
-            Angle angle = default(Angle);
-            angle.Radians = d / 2.0;
+            double halfAngle = Math.PI / numSides;
+            double circumradius = length / (2.0 * Math.Sin(halfAngle));
+            double centralAngle = (2.0 * Math.PI) / numSides;
+            Angle vertexAngle = default(Angle);
+            vertexAngle.Radians = centralAngle / 2.0;
             for (int i = 0; i < numSides; i++)
             {
 
-                angle.Radians += d;
-                points[i] = Utils.FromCylindrical(num4, angle, height);
+                vertexAngle.Radians += centralAngle;
+                points[i] = Utils.FromCylindrical(circumradius, vertexAngle, height);
             }
 
             ElementHolder Shape = application.CreateShapeElement(points, -1);

@@ -275,15 +275,15 @@ namespace JallaVex
             BMApplication app = new BMApplication();
             List<ElementHolder> elements = new List<ElementHolder>();
             DPoint3d[] pts = new DPoint3d[numSides];
-            double theta = (Math.PI / numSides);
-            double sideRadius = length / (2.0 * Math.Sin(theta));
-            double angle = ((2.0 * Math.PI) / numSides);
-            Angle a = default(Angle);
-            a.Radians = angle / 2;
+            double halfAngle = (Math.PI / numSides);
+            double circumradius = length / (2.0 * Math.Sin(halfAngle));
+            double centralAngle = ((2.0 * Math.PI) / numSides);
+            Angle vertexAngle = default(Angle);
+            vertexAngle.Radians = centralAngle / 2;
             for (int i = 0; i < numSides; ++i)
             {
-                a.Radians += angle;
-                pts[i] = Utils.FromCylindrical(sideRadius, a, height);
+                vertexAngle.Radians += centralAngle;
+                pts[i] = Utils.FromCylindrical(circumradius, vertexAngle, height);
             }
             ElementHolder shape = app.CreateShapeElement(pts, -1);
             ElementHolder path = app.CreateLineElement(DPoint3d.FromXYZ(0, 0, -height), DPoint3d.Zero);

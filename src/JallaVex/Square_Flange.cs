@@ -165,15 +165,15 @@ namespace JallaVex
             BMApplication bm = new BMApplication();
             List<ElementHolder> elementHolders = new List<ElementHolder>();
             DPoint3d[] dPoint3Ds = new DPoint3d[numSides];
-            double startAngle = Math.PI / numSides;
-            double dia = length / (2 * Math.Sin(startAngle));
-            double incAng = Math.PI * 2 / numSides;
-            Angle pAngle = new Angle();
-            pAngle.Radians = incAng / 2;
+            double halfAngle = Math.PI / numSides;
+            double circumradius = length / (2 * Math.Sin(halfAngle));
+            double centralAngle = Math.PI * 2 / numSides;
+            Angle vertexAngle = new Angle();
+            vertexAngle.Radians = centralAngle / 2;
             for (int i = 0; i < numSides; i++)
             {
-                pAngle.Radians += incAng;
-                dPoint3Ds[i] = Utils.FromCylindrical(dia, pAngle, height);
+                vertexAngle.Radians += centralAngle;
+                dPoint3Ds[i] = Utils.FromCylindrical(circumradius, vertexAngle, height);
             }
             ElementHolder esAgon = bm.CreateShapeElement(dPoint3Ds);
 

@@ -182,15 +182,15 @@ namespace JallaVex
             BMApplication _app = new BMApplication();
             List<ElementHolder> temps = new List<ElementHolder>();
             DPoint3d[] vertices = new DPoint3d[numSides];
-            double angle = Math.PI / numSides;
-            double R = length / (2 * Math.Sin(angle));
-            double A = 2 * Math.PI / numSides;
-            Angle θ = new Angle();
-            θ.Radians = A / 2;
+            double halfAngle = Math.PI / numSides;
+            double circumradius = length / (2 * Math.Sin(halfAngle));
+            double centralAngle = 2 * Math.PI / numSides;
+            Angle vertexAngle = new Angle();
+            vertexAngle.Radians = centralAngle / 2;
             for (int i = 0; i < numSides; i++)
             {
-                θ.Radians = θ.Radians + A;
-                vertices[i] = Utils.FromCylindrical(R, θ, height);
+                vertexAngle.Radians = vertexAngle.Radians + centralAngle;
+                vertices[i] = Utils.FromCylindrical(circumradius, vertexAngle, height);
             }
             ElementHolder eh = _app.CreateShapeElement(vertices, -1);
             ElementHolder eh2 = _app.CreateLineElement(DPoint3d.FromXYZ(0, 0, -height), DPoint3d.Zero);

@@ -135,17 +135,17 @@ namespace JallaVex
             BMApplication app = new BMApplication();
             List<ElementHolder> columes1 = new List<ElementHolder>();
             DPoint3d[] points = new DPoint3d[numSides];//numsides是六边形垂直于z轴的边数，这里是6变形，原点在在正方形中心
-            double internalAngle = Math.PI / numSides;
-            double radial = length / (2 * Math.Sin(internalAngle));//六边形的外接圆半径，d为六边形的边心距，所谓边心距，就是指正多边形相邻两边的中心之间的距离
+            double halfAngle = Math.PI / numSides;
+            double circumradius = length / (2 * Math.Sin(halfAngle));//六边形的外接圆半径，d为六边形的边心距，所谓边心距，就是指正多边形相邻两边的中心之间的距离
 
-            double dangle = 2 * Math.PI / numSides;//两个相邻顶点的圆心方位角差
-            Angle  angle = new Angle();
-            angle.Radians = dangle / 2;
+            double centralAngle = 2 * Math.PI / numSides;//两个相邻顶点的圆心方位角差
+            Angle  vertexAngle = new Angle();
+            vertexAngle.Radians = centralAngle / 2;
 
             for (int i = 0; i < numSides; i++)
             {
-                angle.Radians += dangle;
-                points[i] = Utils.FromCylindrical(radial, angle, height);
+                vertexAngle.Radians += centralAngle;
+                points[i] = Utils.FromCylindrical(circumradius, vertexAngle, height);
             }
             ElementHolder solid1 = app.CreateShapeElement(points, -1);//sketch画出的六边形
             ElementHolder curve_line = app.CreateLineElement(DPoint3d.FromXYZ(0, 0, -height), DPoint3d.Zero);//Sweep时候的轨迹
