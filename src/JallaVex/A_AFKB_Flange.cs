@@ -34,153 +34,153 @@ namespace JallaVex
         {
             elements = new List<ElementHolder>();
             Setup();
-            var ab = new List<ElementHolder>();
-            var xy = new List<ElementHolder>();
-            var zo = new List<ElementHolder>();
-            var app = new List<ElementHolder>();
-            var wq = new List<ElementHolder>();
-            var la = new List<ElementHolder>();
-            var Si = new List<ElementHolder>();
-            var c3 = new SolidCylinder(PipeRadius, PipeRadius,
+            var lugSet1Copy = new List<ElementHolder>();
+            var body = new List<ElementHolder>();
+            var lugSet2Copy = new List<ElementHolder>();
+            var farLugsCopy = new List<ElementHolder>();
+            var farFlange = new List<ElementHolder>();
+            var lugSet2 = new List<ElementHolder>();
+            var lugSet1 = new List<ElementHolder>();
+            var lugCylinder1 = new SolidCylinder(PipeRadius, PipeRadius,
                 BodyLength - NeckLength, 0,
                 DPoint3d.FromXYZ(0, Width * 0.5, -Height * 0.5),
                 DVector3d.FromXYZ(-1, 0, 0)
             );
-            var d3 = c3.Create3DElements();
-            var a2 = create_prism_solid(PrismSize, PrismSize * 1.4, 6,
+            var lugCylinder1_elements = lugCylinder1.Create3DElements();
+            var socketPrism1 = create_prism_solid(PrismSize, PrismSize * 1.4, 6,
                 DPoint3d.FromXYZ(-PrismSize, Width * 0.5, -Height * 0.5),
                 DVector3d.FromXYZ(-1, 0, 0));
-            var c2 = new SolidCylinder(
+            var socketCone1 = new SolidCylinder(
                 2 * CoreRadius,
                 0,
                 SmallLength, 0,
                 DPoint3d.FromXYZ(-PrismSize, Width * 0.5, -Height * 0.5),
                 DVector3d.FromXYZ(1, 0, 0)
             );
-            var d2 = c2.Create3DElements();
-            var aj = PublicMethod.solid_subtract(d3[0], a2);
-            var y4 = PublicMethod.solid_subtract(aj, d2[0]);
-            var mi = new SolidCylinder(
+            var socketCone1_elements = socketCone1.Create3DElements();
+            var socketedLug1 = PublicMethod.solid_subtract(lugCylinder1_elements[0], socketPrism1);
+            var lug1 = PublicMethod.solid_subtract(socketedLug1, socketCone1_elements[0]);
+            var stud1 = new SolidCylinder(
                 2 * CoreRadius,
                 2 * CoreRadius,
                 OffsetLength, 0,
                 DPoint3d.FromXYZ(0, Width * 0.5, -Height * 0.5),
                 DVector3d.FromXYZ(1, 0, 0)
             );
-            var bv = new SolidCylinder(
+            var studTip1 = new SolidCylinder(
                 2 * CoreRadius,
                 0,
                 TabLength, 0,
                 DPoint3d.FromXYZ(OffsetLength, Width * 0.5, -Height * 0.5),
                 DVector3d.FromXYZ(1, 0, 0)
             );
-            Si.Add(y4);
-            Si.AddRange(mi.Create3DElements());
-            Si.AddRange(bv.Create3DElements());
-            xy.AddRange(Si);
-            var c4 = new SolidCylinder(PipeRadius, PipeRadius,
+            lugSet1.Add(lug1);
+            lugSet1.AddRange(stud1.Create3DElements());
+            lugSet1.AddRange(studTip1.Create3DElements());
+            body.AddRange(lugSet1);
+            var lugCylinder2 = new SolidCylinder(PipeRadius, PipeRadius,
                 BodyLength - NeckLength, 0,
                 DPoint3d.FromXYZ(0, -Width * 0.5, -Height * 0.5),
                 DVector3d.FromXYZ(-1, 0, 0));
-            var d4 = c4.Create3DElements();
-            var a1 = create_prism_solid(PrismSize, PrismSize * 1.4, 6,
+            var lugCylinder2_elements = lugCylinder2.Create3DElements();
+            var socketPrism2 = create_prism_solid(PrismSize, PrismSize * 1.4, 6,
                 DPoint3d.FromXYZ(-PrismSize, -Width * 0.5, -Height * 0.5),
                 DVector3d.FromXYZ(-1, 0, 0));
-            var dz = new SolidCylinder(
+            var socketCone2 = new SolidCylinder(
                 2 * CoreRadius,
                 0,
                 SmallLength, 0,
                 DPoint3d.FromXYZ(-PrismSize, -Width * 0.5, -Height * 0.5),
                 DVector3d.FromXYZ(1, 0, 0)
             );
-            var d5 = dz.Create3DElements();
-            var gr = PublicMethod.solid_subtract(d4[0], a1);
-            var y2 = PublicMethod.solid_subtract(gr, d5[0]);
-            var px = new SolidCylinder(
+            var socketCone2_elements = socketCone2.Create3DElements();
+            var socketedLug2 = PublicMethod.solid_subtract(lugCylinder2_elements[0], socketPrism2);
+            var lug2 = PublicMethod.solid_subtract(socketedLug2, socketCone2_elements[0]);
+            var stud2 = new SolidCylinder(
                 2 * CoreRadius,
                 2 * CoreRadius,
                 OffsetLength, 0,
                 DPoint3d.FromXYZ(0, -Width * 0.5, -Height * 0.5),
                 DVector3d.FromXYZ(1, 0, 0)
             );
-            var ck = new SolidCylinder(
+            var studTip2 = new SolidCylinder(
                 2 * CoreRadius,
                 0,
                 TabLength, 0,
                 DPoint3d.FromXYZ(OffsetLength, -Width * 0.5, -Height * 0.5),
                 DVector3d.FromXYZ(1, 0, 0)
             );
-            la.Add(y2);
-            la.AddRange(px.Create3DElements());
-            la.AddRange(ck.Create3DElements());
-            xy.AddRange(la);
-            var yz = PublicMethod.solid_unite(Si.ToArray());
-            ab.Add(yz.Clone());
-            ab = BM_APP.TranslateElement(ab, DVector3d.FromXYZ(1, 0, 0),
+            lugSet2.Add(lug2);
+            lugSet2.AddRange(stud2.Create3DElements());
+            lugSet2.AddRange(studTip2.Create3DElements());
+            body.AddRange(lugSet2);
+            var lugSet1Solid = PublicMethod.solid_unite(lugSet1.ToArray());
+            lugSet1Copy.Add(lugSet1Solid.Clone());
+            lugSet1Copy = BM_APP.TranslateElement(lugSet1Copy, DVector3d.FromXYZ(1, 0, 0),
                 DPoint3d.FromXYZ(0, 0, Height));
-            xy.AddRange(ab);
-            var j3 = PublicMethod.solid_unite(la.ToArray());
-            zo.Add(j3.Clone());
-            zo = BM_APP.TranslateElement(zo, DVector3d.FromXYZ(1, 0, 0),
+            body.AddRange(lugSet1Copy);
+            var lugSet2Solid = PublicMethod.solid_unite(lugSet2.ToArray());
+            lugSet2Copy.Add(lugSet2Solid.Clone());
+            lugSet2Copy = BM_APP.TranslateElement(lugSet2Copy, DVector3d.FromXYZ(1, 0, 0),
                 DPoint3d.FromXYZ(0, 0, Height));
-            xy.AddRange(zo);
-            xy.Add(Flange_body());
-            var kr = new SolidCylinder(PipeRadius, PipeRadius,
+            body.AddRange(lugSet2Copy);
+            body.Add(Flange_body());
+            var farLugCylinder1 = new SolidCylinder(PipeRadius, PipeRadius,
                 BodyLength - NeckLength, 0,
                 DPoint3d.FromXYZ(BodyLength + NeckLength + WallThickness, Width * 0.5, -Height * 0.5),
                 DVector3d.FromXYZ(-1, 0, 0)
             );
-            var cx = kr.Create3DElements();
-            var tj = new SolidCylinder(2 * CoreRadius, 2 * CoreRadius,
+            var farLugCylinder1_elements = farLugCylinder1.Create3DElements();
+            var farBoreCylinder1 = new SolidCylinder(2 * CoreRadius, 2 * CoreRadius,
                 BodyLength - NeckLength, 0,
                 DPoint3d.FromXYZ(BodyLength + NeckLength + WallThickness, Width * 0.5, -Height * 0.5),
                 DVector3d.FromXYZ(-1, 0, 0)
             );
-            var ee = tj.Create3DElements();
-            var qg = PublicMethod.solid_subtract(cx[0], ee[0]);
-            xy.Add(qg);
-            var j2 = new SolidCylinder(PipeRadius, PipeRadius,
+            var farBoreCylinder1_elements = farBoreCylinder1.Create3DElements();
+            var farLug1 = PublicMethod.solid_subtract(farLugCylinder1_elements[0], farBoreCylinder1_elements[0]);
+            body.Add(farLug1);
+            var farLugCylinder2 = new SolidCylinder(PipeRadius, PipeRadius,
                 BodyLength - NeckLength, 0,
                 DPoint3d.FromXYZ(BodyLength + NeckLength + WallThickness, -Width * 0.5, -Height * 0.5),
                 DVector3d.FromXYZ(-1, 0, 0)
             );
-            var qc = j2.Create3DElements();
-            var ka = new SolidCylinder(
+            var farLugCylinder2_elements = farLugCylinder2.Create3DElements();
+            var farBoreCylinder2 = new SolidCylinder(
                 2 * CoreRadius, 2 * CoreRadius,
                 BodyLength - NeckLength, 0,
                 DPoint3d.FromXYZ(BodyLength + NeckLength + WallThickness, -Width * 0.5, -Height * 0.5),
                 DVector3d.FromXYZ(-1, 0, 0)
             );
-            var sx = ka.Create3DElements();
-            var yb = PublicMethod.solid_subtract(qc[0], sx[0]);
-            xy.Add(yb);
-            var ej = PublicMethod.solid_unite(qg, yb);
-            app.Add(ej.Clone());
-            app = BM_APP.TranslateElement(app, DVector3d.FromXYZ(1, 0, 0),
+            var farBoreCylinder2_elements = farBoreCylinder2.Create3DElements();
+            var farLug2 = PublicMethod.solid_subtract(farLugCylinder2_elements[0], farBoreCylinder2_elements[0]);
+            body.Add(farLug2);
+            var farLugs = PublicMethod.solid_unite(farLug1, farLug2);
+            farLugsCopy.Add(farLugs.Clone());
+            farLugsCopy = BM_APP.TranslateElement(farLugsCopy, DVector3d.FromXYZ(1, 0, 0),
                 DPoint3d.FromXYZ(0, 0, Height));
-            xy.AddRange(app);
-            wq.Add(Flange_body());
-            wq = BM_APP.TranslateElement(wq, DVector3d.FromXYZ(1, 0, 0),
+            body.AddRange(farLugsCopy);
+            farFlange.Add(Flange_body());
+            farFlange = BM_APP.TranslateElement(farFlange, DVector3d.FromXYZ(1, 0, 0),
                 DPoint3d.FromXYZ(NeckLength + WallThickness, 0, 0));
-            xy.AddRange(wq);
-            var bx = new SolidCylinder(
+            body.AddRange(farFlange);
+            var sleeve = new SolidCylinder(
                 HubDiameter, HubDiameter, (TotalLength - 2 * NeckLength) * 0.49, 0,
                 DPoint3d.FromXYZ(-(TotalLength - 2 * NeckLength) * 0.49, 0, 0),
                 DVector3d.FromXYZ(1, 0, 0)
             );
-            var bp = new SolidCylinder(
+            var sleeveTaper = new SolidCylinder(
                 HubDiameter * 0.9, HubDiameter, (TotalLength - 2 * NeckLength) * 0.1, 0,
                 DPoint3d.FromXYZ(-(TotalLength - 2 * NeckLength) * 0.59, 0, 0),
                 DVector3d.FromXYZ(1, 0, 0)
             );
-            xy.AddRange(bx.Create3DElements());
-            xy.AddRange(bp.Create3DElements());
-            elements.AddRange(xy);
+            body.AddRange(sleeve.Create3DElements());
+            body.AddRange(sleeveTaper.Create3DElements());
+            elements.AddRange(body);
             elements.AddRange(Create_CenterLines());
-            var list = Insulation_Layer();
-            foreach (var item in list)
+            var insulation = Insulation_Layer();
+            foreach (var item in insulation)
                 item.SetGraphicsType(BMdGraphicsType.Insulation, false);
-            elements.AddRange(list);
+            elements.AddRange(insulation);
             BaseGeometry.SetSymbologyForElementTypes(elements,
                 0, -1, 0, _bmECObject);
             return elements;

@@ -228,14 +228,14 @@ namespace JallaVex
             List<ElementHolder> elements0 = new List<ElementHolder>();
 
             //Exterior
-            SolidCylinder solidCylinder7777 = new SolidCylinder(OD, OD, h, 0, DPoint3d.FromXYZ(0, 0, 0), DVector3d.FromXYZ(1, 0, 0));
-            List<ElementHolder> solidCylinder_element777 = solidCylinder7777.Create3DElements();
-            ElementHolder newElement88 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(Flange_body(1, A, A1, B, B1, h), solidCylinder_element777[0]);
+            SolidCylinder solidCylinder0 = new SolidCylinder(OD, OD, h, 0, DPoint3d.FromXYZ(0, 0, 0), DVector3d.FromXYZ(1, 0, 0));
+            List<ElementHolder> solidCylinder_element0 = solidCylinder0.Create3DElements();
+            ElementHolder newElement0 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(Flange_body(1, A, A1, B, B1, h), solidCylinder_element0[0]);
 
             //Circular bore
             SolidCylinder solidCylinder1 = new SolidCylinder(d * 0.23, d * 0.23, h, 0, DPoint3d.FromXYZ(0, A1 * 0.5, A * 0.5), DVector3d.FromXYZ(1, 0, 0));
             List<ElementHolder> solidCylinder_element1 = solidCylinder1.Create3DElements();
-            ElementHolder newElement1 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(newElement88, solidCylinder_element1[0]);
+            ElementHolder newElement1 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(newElement0, solidCylinder_element1[0]);
 
             //Circular bore
             SolidCylinder solidCylinder2 = new SolidCylinder(d * 0.23, d * 0.23, h, 0, DPoint3d.FromXYZ(0, -A1 * 0.5, A * 0.5), DVector3d.FromXYZ(1, 0, 0));
@@ -316,10 +316,10 @@ namespace JallaVex
             SolidCylinder solidCylinder11 = new SolidCylinder(d * 1, d * 1, l * 1.4, 0, DPoint3d.FromXYZ(-(L - h), 0, 0), DVector3d.FromXYZ(1, 0, 0));
             List<ElementHolder> solidCylinder_element11 = solidCylinder11.Create3DElements();
 
-            ElementHolder elements70 = MELSANOR_ZYJC_CLR.PublicMethod.solid_unite(Flange_plate(A, A1, B, B1, d, h, OD)[0], solidCylinder_element10[0]);
-            ElementHolder elements90 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(elements70, solidCylinder_element11[0]);
+            ElementHolder flangeWithHub = MELSANOR_ZYJC_CLR.PublicMethod.solid_unite(Flange_plate(A, A1, B, B1, d, h, OD)[0], solidCylinder_element10[0]);
+            ElementHolder groovedFlange = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(flangeWithHub, solidCylinder_element11[0]);
 
-            elements0.Add(elements90);
+            elements0.Add(groovedFlange);
             return elements0;
         }
         public List<ElementHolder> Nut_Insulation(double y1, double z1, double d, double h, double insulationThickness1)
