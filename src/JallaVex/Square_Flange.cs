@@ -62,53 +62,53 @@ namespace JallaVex
             List<ElementHolder> eh2 = new List<ElementHolder>();
 
             Plate plate = new Plate(BodyWidth, BodyHeight, BodyWidth, 0, DPoint3d.FromXYZ(-(BodyHeight * 0.5 + WallThickness), -(BodyWidth * 0.5), 0), DVector3d.FromXYZ(0, 1, 0));
-            SolidCylinder cyllinder = new SolidCylinder(Radius, Radius, BodyHeight, 0, DPoint3d.FromXYZ(-(BodyHeight + WallThickness), 0.37 * BodyWidth, 0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
+            SolidCylinder cylinder = new SolidCylinder(Radius, Radius, BodyHeight, 0, DPoint3d.FromXYZ(-(BodyHeight + WallThickness), 0.37 * BodyWidth, 0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
             List<ElementHolder> element_holder_list1 = plate.Create3DElements();
-            List<ElementHolder> element_holder_list2 = cyllinder.Create3DElements();
+            List<ElementHolder> element_holder_list2 = cylinder.Create3DElements();
             ElementHolder elementHolder1 = PublicMethod.solid_subtract(element_holder_list1[0], element_holder_list2[0]);
-            SolidCylinder cyllinder2 = new SolidCylinder(Radius, Radius, BodyHeight, 0, DPoint3d.FromXYZ(-(BodyHeight + WallThickness), -0.37 * BodyWidth, 0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
-            List<ElementHolder> element_holder_list3 = cyllinder2.Create3DElements();
+            SolidCylinder cylinder2 = new SolidCylinder(Radius, Radius, BodyHeight, 0, DPoint3d.FromXYZ(-(BodyHeight + WallThickness), -0.37 * BodyWidth, 0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
+            List<ElementHolder> element_holder_list3 = cylinder2.Create3DElements();
             ElementHolder elementHolder2 = PublicMethod.solid_subtract(elementHolder1, element_holder_list3[0]);
-            SolidCylinder cyllinder3 = new SolidCylinder(Radius, Radius, BodyHeight, 0, DPoint3d.FromXYZ(-(BodyHeight + WallThickness), 0.37 * BodyWidth, -0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
-            List<ElementHolder> element_holder_list4 = cyllinder3.Create3DElements();
+            SolidCylinder cylinder3 = new SolidCylinder(Radius, Radius, BodyHeight, 0, DPoint3d.FromXYZ(-(BodyHeight + WallThickness), 0.37 * BodyWidth, -0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
+            List<ElementHolder> element_holder_list4 = cylinder3.Create3DElements();
             ElementHolder elementHolder3 = PublicMethod.solid_subtract(elementHolder2, element_holder_list4[0]);
-            SolidCylinder cyllinder4 = new SolidCylinder(Radius, Radius, BodyHeight, 0, DPoint3d.FromXYZ(-(BodyHeight + WallThickness), -0.37 * BodyWidth, -0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
-            List<ElementHolder> element_holder_list5 = cyllinder4.Create3DElements();
+            SolidCylinder cylinder4 = new SolidCylinder(Radius, Radius, BodyHeight, 0, DPoint3d.FromXYZ(-(BodyHeight + WallThickness), -0.37 * BodyWidth, -0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
+            List<ElementHolder> element_holder_list5 = cylinder4.Create3DElements();
             ElementHolder elementHolder4 = PublicMethod.solid_subtract(elementHolder3, element_holder_list5[0]);
-            SolidCylinder cyllinder5 = new SolidCylinder(OD, OD, BodyHeight, 0, DPoint3d.FromXYZ(-(BodyHeight + WallThickness), 0, 0), DVector3d.FromXYZ(1, 0, 0));
-            List<ElementHolder> element_holder_list6 = cyllinder5.Create3DElements();
+            SolidCylinder cylinder5 = new SolidCylinder(OD, OD, BodyHeight, 0, DPoint3d.FromXYZ(-(BodyHeight + WallThickness), 0, 0), DVector3d.FromXYZ(1, 0, 0));
+            List<ElementHolder> element_holder_list6 = cylinder5.Create3DElements();
             ElementHolder elementHolder5 = PublicMethod.solid_subtract(elementHolder4, element_holder_list6[0]);
             elementHolder_List.Add(elementHolder5);//第一层（法兰）
 
             ElementHolder prism = create_prism_solid(PrismSize, PrismHeight, 6, DPoint3d.FromXYZ(-(BodyHeight + WallThickness + PrismHeight), 0.37 * BodyWidth, 0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
-            SolidCylinder cyllinder6 = new SolidCylinder(Radius, Radius, 2.4 * BodyHeight, 0, DPoint3d.FromXYZ(-(BodyHeight + WallThickness), 0.37 * BodyWidth, 0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
-            SolidCylinder cyllinder7 = new SolidCylinder(0.9 * Radius, 0.75 * Radius, 0.4 * CylinderLength, 0, DPoint3d.FromXYZ(-(BodyHeight + WallThickness) + 2.4 * BodyHeight, 0.37 * BodyWidth, 0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
-            eh5.AddRange(cyllinder6.Create3DElements());
-            eh5.AddRange(cyllinder7.Create3DElements());
+            SolidCylinder cylinder6 = new SolidCylinder(Radius, Radius, 2.4 * BodyHeight, 0, DPoint3d.FromXYZ(-(BodyHeight + WallThickness), 0.37 * BodyWidth, 0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
+            SolidCylinder cylinder7 = new SolidCylinder(0.9 * Radius, 0.75 * Radius, 0.4 * CylinderLength, 0, DPoint3d.FromXYZ(-(BodyHeight + WallThickness) + 2.4 * BodyHeight, 0.37 * BodyWidth, 0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
+            eh5.AddRange(cylinder6.Create3DElements());
+            eh5.AddRange(cylinder7.Create3DElements());
             eh5.Add(prism);
             elementHolder_List.AddRange(eh5);
 
             ElementHolder prism2 = create_prism_solid(PrismSize, PrismHeight, 6, DPoint3d.FromXYZ(-(BodyHeight + WallThickness + PrismHeight), 0.37 * BodyWidth, -0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
-            SolidCylinder cyllinder8 = new SolidCylinder(Radius, Radius, 2.4 * BodyHeight, 0, DPoint3d.FromXYZ(-(BodyHeight + WallThickness), 0.37 * BodyWidth, -0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
-            SolidCylinder cyllinder9 = new SolidCylinder(0.9 * Radius, 0.75 * Radius, 0.4 * CylinderLength, 0, DPoint3d.FromXYZ(-(BodyHeight + WallThickness) + 2.4 * BodyHeight, 0.37 * BodyWidth, -0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
-            eh4.AddRange(cyllinder8.Create3DElements());
-            eh4.AddRange(cyllinder9.Create3DElements());
+            SolidCylinder cylinder8 = new SolidCylinder(Radius, Radius, 2.4 * BodyHeight, 0, DPoint3d.FromXYZ(-(BodyHeight + WallThickness), 0.37 * BodyWidth, -0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
+            SolidCylinder cylinder9 = new SolidCylinder(0.9 * Radius, 0.75 * Radius, 0.4 * CylinderLength, 0, DPoint3d.FromXYZ(-(BodyHeight + WallThickness) + 2.4 * BodyHeight, 0.37 * BodyWidth, -0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
+            eh4.AddRange(cylinder8.Create3DElements());
+            eh4.AddRange(cylinder9.Create3DElements());
             eh4.Add(prism2);
             elementHolder_List.AddRange(eh4);
 
             ElementHolder prism3 = create_prism_solid(PrismSize, PrismHeight, 6, DPoint3d.FromXYZ(-(BodyHeight + WallThickness + PrismHeight), -0.37 * BodyWidth, 0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
-            SolidCylinder cyllinder10 = new SolidCylinder(Radius, Radius, 2.4 * BodyHeight, 0, DPoint3d.FromXYZ(-(BodyHeight + WallThickness), -0.37 * BodyWidth, 0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
-            SolidCylinder cyllinder11 = new SolidCylinder(0.9 * Radius, 0.75 * Radius, 0.4 * CylinderLength, 0, DPoint3d.FromXYZ(-(BodyHeight + WallThickness) + 2.4 * BodyHeight, -0.37 * BodyWidth, 0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
-            eh3.AddRange(cyllinder10.Create3DElements());
-            eh3.AddRange(cyllinder11.Create3DElements());
+            SolidCylinder cylinder10 = new SolidCylinder(Radius, Radius, 2.4 * BodyHeight, 0, DPoint3d.FromXYZ(-(BodyHeight + WallThickness), -0.37 * BodyWidth, 0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
+            SolidCylinder cylinder11 = new SolidCylinder(0.9 * Radius, 0.75 * Radius, 0.4 * CylinderLength, 0, DPoint3d.FromXYZ(-(BodyHeight + WallThickness) + 2.4 * BodyHeight, -0.37 * BodyWidth, 0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
+            eh3.AddRange(cylinder10.Create3DElements());
+            eh3.AddRange(cylinder11.Create3DElements());
             eh3.Add(prism3);
             elementHolder_List.AddRange(eh3);
 
             ElementHolder prism4 = create_prism_solid(PrismSize, PrismHeight, 6, DPoint3d.FromXYZ(-(BodyHeight + WallThickness + PrismHeight), -0.37 * BodyWidth, -0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
-            SolidCylinder cyllinder12 = new SolidCylinder(Radius, Radius, 2.4 * BodyHeight, 0, DPoint3d.FromXYZ(-(BodyHeight + WallThickness), -0.37 * BodyWidth, -0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
-            SolidCylinder cyllinder13 = new SolidCylinder(0.9 * Radius, 0.75 * Radius, 0.4 * CylinderLength, 0, DPoint3d.FromXYZ(-(BodyHeight + WallThickness) + 2.4 * BodyHeight, -0.37 * BodyWidth, -0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
-            eh2.AddRange(cyllinder12.Create3DElements());
-            eh2.AddRange(cyllinder13.Create3DElements());
+            SolidCylinder cylinder12 = new SolidCylinder(Radius, Radius, 2.4 * BodyHeight, 0, DPoint3d.FromXYZ(-(BodyHeight + WallThickness), -0.37 * BodyWidth, -0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
+            SolidCylinder cylinder13 = new SolidCylinder(0.9 * Radius, 0.75 * Radius, 0.4 * CylinderLength, 0, DPoint3d.FromXYZ(-(BodyHeight + WallThickness) + 2.4 * BodyHeight, -0.37 * BodyWidth, -0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
+            eh2.AddRange(cylinder12.Create3DElements());
+            eh2.AddRange(cylinder13.Create3DElements());
             eh2.Add(prism4);
             elementHolder_List.AddRange(eh2);
             List<ElementHolder> insulationLayer_List = this.Insulation_Layer();//绝热层的生成
@@ -175,11 +175,11 @@ namespace JallaVex
                 vertexAngle.Radians += centralAngle;
                 dPoint3Ds[i] = Utils.FromCylindrical(circumradius, vertexAngle, height);
             }
-            ElementHolder esAgon = bm.CreateShapeElement(dPoint3Ds);
+            ElementHolder polygon = bm.CreateShapeElement(dPoint3Ds);
 
             var wire = bm.CreateLineElement(DPoint3d.FromXYZ(0, 0, -height), DPoint3d.Zero);
 
-            elementHolders.Add(PublicMethod.solid_sweepbodywire(esAgon, wire));
+            elementHolders.Add(PublicMethod.solid_sweepbodywire(polygon, wire));
 
             var temp = bm.TranslateElement(elementHolders, DVector3d.FromXYZ(0, 0, 1), DPoint3d.Zero);
             return bm.TranslateElement(temp, direction, LocationInMM)[0];
@@ -203,23 +203,23 @@ namespace JallaVex
 
                 ElementHolder prism = create_prism_solid((PrismSize + insulationThickness), PrismHeight, 6, DPoint3d.FromXYZ(-(BodyHeight + WallThickness + PrismHeight), 0.37 * BodyWidth, 0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
                 ElementHolder prism_S = create_prism_solid(PrismSize, PrismHeight, 6, DPoint3d.FromXYZ(-(BodyHeight + WallThickness + PrismHeight), 0.37 * BodyWidth, 0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
-                ElementHolder element_pism = PublicMethod.solid_subtract(prism, prism_S);
-                elementHolder_List.Add(element_pism);
+                ElementHolder element_prism = PublicMethod.solid_subtract(prism, prism_S);
+                elementHolder_List.Add(element_prism);
 
                 ElementHolder prism2 = create_prism_solid((PrismSize + insulationThickness), PrismHeight, 6, DPoint3d.FromXYZ(-(BodyHeight + WallThickness + PrismHeight), 0.37 * BodyWidth, -0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
                 ElementHolder prism2_S = create_prism_solid(PrismSize, PrismHeight, 6, DPoint3d.FromXYZ(-(BodyHeight + WallThickness + PrismHeight), 0.37 * BodyWidth, -0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
-                ElementHolder element_pism2 = PublicMethod.solid_subtract(prism2, prism2_S);
-                elementHolder_List.Add(element_pism2);
+                ElementHolder element_prism2 = PublicMethod.solid_subtract(prism2, prism2_S);
+                elementHolder_List.Add(element_prism2);
 
                 ElementHolder prism3 = create_prism_solid((PrismSize + insulationThickness), PrismHeight, 6, DPoint3d.FromXYZ(-(BodyHeight + WallThickness + PrismHeight), -0.37 * BodyWidth, 0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
                 ElementHolder prism3_S = create_prism_solid(PrismSize, PrismHeight, 6, DPoint3d.FromXYZ(-(BodyHeight + WallThickness + PrismHeight), -0.37 * BodyWidth, 0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
-                ElementHolder element_pism3 = PublicMethod.solid_subtract(prism3, prism3_S);
-                elementHolder_List.Add(element_pism3);
+                ElementHolder element_prism3 = PublicMethod.solid_subtract(prism3, prism3_S);
+                elementHolder_List.Add(element_prism3);
 
                 ElementHolder prism4 = create_prism_solid((PrismSize + insulationThickness), PrismHeight, 6, DPoint3d.FromXYZ(-(BodyHeight + WallThickness + PrismHeight), -0.37 * BodyWidth, -0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
                 ElementHolder prism4_S = create_prism_solid(PrismSize, PrismHeight, 6, DPoint3d.FromXYZ(-(BodyHeight + WallThickness + PrismHeight), -0.37 * BodyWidth, -0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
-                ElementHolder element_pism4 = PublicMethod.solid_subtract(prism4, prism4_S);
-                elementHolder_List.Add(element_pism4);
+                ElementHolder element_prism4 = PublicMethod.solid_subtract(prism4, prism4_S);
+                elementHolder_List.Add(element_prism4);
             }//小凸起绝热层
             return elementHolder_List;
         }

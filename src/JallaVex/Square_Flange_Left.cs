@@ -31,51 +31,51 @@ namespace JallaVex
             elements = new List<ElementHolder>();
             Setup();
 
-            List<ElementHolder> Boxes = new List<ElementHolder>();
+            List<ElementHolder> solids = new List<ElementHolder>();
             Plate plate = new Plate(BodyWidth, BodyHeight, BodyWidth, 0, DPoint3d.FromXYZ(-(BodyHeight * 0.5 + WallThickness), -(BodyWidth * 0.5), 0), DVector3d.FromXYZ(0, 1, 0));
-            SolidCylinder solidBox13 = new SolidCylinder(CylinderRadius, CylinderRadius, BodyHeight, 0, DPoint3d.FromXYZ(-(BodyHeight + WallThickness), 0.37 * BodyWidth, 0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
+            SolidCylinder cylinder13 = new SolidCylinder(CylinderRadius, CylinderRadius, BodyHeight, 0, DPoint3d.FromXYZ(-(BodyHeight + WallThickness), 0.37 * BodyWidth, 0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
             List<ElementHolder> ehs1 = plate.Create3DElements();
-            List<ElementHolder> ehs2 = solidBox13.Create3DElements();
+            List<ElementHolder> ehs2 = cylinder13.Create3DElements();
             ElementHolder temp1 = PublicMethod.solid_subtract(ehs1[0], ehs2[0]);
-            SolidCylinder solidBox12 = new SolidCylinder(CylinderRadius, CylinderRadius, BodyHeight, 0, DPoint3d.FromXYZ(-(BodyHeight + WallThickness), -0.37 * BodyWidth, 0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
-            List<ElementHolder> ehs3 = solidBox12.Create3DElements();
+            SolidCylinder cylinder12 = new SolidCylinder(CylinderRadius, CylinderRadius, BodyHeight, 0, DPoint3d.FromXYZ(-(BodyHeight + WallThickness), -0.37 * BodyWidth, 0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
+            List<ElementHolder> ehs3 = cylinder12.Create3DElements();
             ElementHolder temp2 = PublicMethod.solid_subtract(temp1, ehs3[0]);
-            SolidCylinder solidBox11 = new SolidCylinder(CylinderRadius, CylinderRadius, BodyHeight, 0, DPoint3d.FromXYZ(-(BodyHeight + WallThickness), 0.37 * BodyWidth, -0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
-            List<ElementHolder> ehs4 = solidBox11.Create3DElements();
+            SolidCylinder cylinder11 = new SolidCylinder(CylinderRadius, CylinderRadius, BodyHeight, 0, DPoint3d.FromXYZ(-(BodyHeight + WallThickness), 0.37 * BodyWidth, -0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
+            List<ElementHolder> ehs4 = cylinder11.Create3DElements();
             ElementHolder temp3 = PublicMethod.solid_subtract(temp2, ehs4[0]);
-            SolidCylinder solidBox10 = new SolidCylinder(CylinderRadius, CylinderRadius, BodyHeight, 0, DPoint3d.FromXYZ(-(BodyHeight + WallThickness), -0.37 * BodyWidth, -0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
-            List<ElementHolder> ehs5 = solidBox10.Create3DElements();
+            SolidCylinder cylinder10 = new SolidCylinder(CylinderRadius, CylinderRadius, BodyHeight, 0, DPoint3d.FromXYZ(-(BodyHeight + WallThickness), -0.37 * BodyWidth, -0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
+            List<ElementHolder> ehs5 = cylinder10.Create3DElements();
             ElementHolder temp4 = PublicMethod.solid_subtract(temp3, ehs5[0]);
-            SolidCylinder solidBox9 = new SolidCylinder(OutsideDiameter, OutsideDiameter, BodyHeight, 0, DPoint3d.FromXYZ(-(BodyHeight + WallThickness), 0, 0), DVector3d.FromXYZ(1, 0, 0));
-            List<ElementHolder> ehs6 = solidBox9.Create3DElements();
+            SolidCylinder cylinder9 = new SolidCylinder(OutsideDiameter, OutsideDiameter, BodyHeight, 0, DPoint3d.FromXYZ(-(BodyHeight + WallThickness), 0, 0), DVector3d.FromXYZ(1, 0, 0));
+            List<ElementHolder> ehs6 = cylinder9.Create3DElements();
             ElementHolder temp5 = PublicMethod.solid_subtract(temp4, ehs6[0]);
-            Boxes.Add(temp5);
+            solids.Add(temp5);
             ElementHolder temp6 = create_prism_solid(PrismSize, InnerHeight, 6, DPoint3d.FromXYZ(-WallThickness, 0.37 * BodyWidth, 0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
-            SolidCylinder solidBox8 = new SolidCylinder(CylinderRadius, CylinderRadius, InnerHeight, 0, DPoint3d.FromXYZ(-WallThickness, 0.37 * BodyWidth, 0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
-            List<ElementHolder> ehs7 = solidBox8.Create3DElements();
+            SolidCylinder cylinder8 = new SolidCylinder(CylinderRadius, CylinderRadius, InnerHeight, 0, DPoint3d.FromXYZ(-WallThickness, 0.37 * BodyWidth, 0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
+            List<ElementHolder> ehs7 = cylinder8.Create3DElements();
             ElementHolder temp7 = PublicMethod.solid_subtract(temp6, ehs7[0]);
-            Boxes.Add(temp7);
+            solids.Add(temp7);
             ElementHolder temp8 = create_prism_solid(PrismSize, InnerHeight, 6, DPoint3d.FromXYZ(-WallThickness, 0.37 * BodyWidth, -0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
-            SolidCylinder solidBox7 = new SolidCylinder(CylinderRadius, CylinderRadius, InnerHeight, 0, DPoint3d.FromXYZ(-WallThickness, 0.37 * BodyWidth, -0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
-            List<ElementHolder> ehs8 = solidBox7.Create3DElements();
+            SolidCylinder cylinder7 = new SolidCylinder(CylinderRadius, CylinderRadius, InnerHeight, 0, DPoint3d.FromXYZ(-WallThickness, 0.37 * BodyWidth, -0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
+            List<ElementHolder> ehs8 = cylinder7.Create3DElements();
             ElementHolder temp9 = PublicMethod.solid_subtract(temp8, ehs8[0]);
-            Boxes.Add(temp9);
+            solids.Add(temp9);
             ElementHolder temp10 = create_prism_solid(PrismSize, InnerHeight, 6, DPoint3d.FromXYZ(-WallThickness, -0.37 * BodyWidth, 0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
-            SolidCylinder solidBox6 = new SolidCylinder(CylinderRadius, CylinderRadius, InnerHeight, 0, DPoint3d.FromXYZ(-WallThickness, -0.37 * BodyWidth, 0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
-            List<ElementHolder> ehs10 = solidBox6.Create3DElements();
+            SolidCylinder cylinder6 = new SolidCylinder(CylinderRadius, CylinderRadius, InnerHeight, 0, DPoint3d.FromXYZ(-WallThickness, -0.37 * BodyWidth, 0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
+            List<ElementHolder> ehs10 = cylinder6.Create3DElements();
             ElementHolder temp11 = PublicMethod.solid_subtract(temp10, ehs10[0]);
-            Boxes.Add(temp11);
+            solids.Add(temp11);
             ElementHolder temp12 = create_prism_solid(PrismSize, InnerHeight, 6, DPoint3d.FromXYZ(-WallThickness, -0.37 * BodyWidth, -0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
-            SolidCylinder solidBox5 = new SolidCylinder(CylinderRadius, CylinderRadius, InnerHeight, 0, DPoint3d.FromXYZ(-WallThickness, -0.37 * BodyWidth, -0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
-            List<ElementHolder> ehs12 = solidBox5.Create3DElements();
+            SolidCylinder cylinder5 = new SolidCylinder(CylinderRadius, CylinderRadius, InnerHeight, 0, DPoint3d.FromXYZ(-WallThickness, -0.37 * BodyWidth, -0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
+            List<ElementHolder> ehs12 = cylinder5.Create3DElements();
             ElementHolder temp13 = PublicMethod.solid_subtract(temp12, ehs12[0]);
-            Boxes.Add(temp13);
-            ElementHolder Solid_11 = PublicMethod.solid_unite(Boxes.ToArray());
-            Boxes.Clear();
+            solids.Add(temp13);
+            ElementHolder Solid_11 = PublicMethod.solid_unite(solids.ToArray());
+            solids.Clear();
 
-            List<ElementHolder> Boxes2 = new List<ElementHolder>();
+            List<ElementHolder> solids2 = new List<ElementHolder>();
             List<ElementHolder> tempStaying2 = app.TranslateElement(new List<ElementHolder> { Solid_11 }, DVector3d.FromXYZ(1, 0, 0), DPoint3d.FromXYZ(WallThickness + BodyHeight, 0, 0));
-            Boxes2.AddRange(tempStaying2);
+            solids2.AddRange(tempStaying2);
             List<ElementHolder> IL = Insulation_Layer();
             foreach (ElementHolder e in IL)
             {
@@ -83,7 +83,7 @@ namespace JallaVex
             }
             elements.AddRange(Create_CenterLines());
             elements.AddRange(IL);
-            elements.AddRange(Boxes2);
+            elements.AddRange(solids2);
             
             BaseGeometry.SetSymbologyForElementTypes(elements, 0, -1, default(BMSymbolBasisType), _bmECObject);
 

@@ -133,7 +133,7 @@ namespace JallaVex
         {
 
             BMApplication app = new BMApplication();
-            List<ElementHolder> columes1 = new List<ElementHolder>();
+            List<ElementHolder> prisms1 = new List<ElementHolder>();
             DPoint3d[] points = new DPoint3d[numSides];//numsides是六边形垂直于z轴的边数，这里是6变形，原点在在正方形中心
             double halfAngle = Math.PI / numSides;
             double circumradius = length / (2 * Math.Sin(halfAngle));//六边形的外接圆半径，d为六边形的边心距，所谓边心距，就是指正多边形相邻两边的中心之间的距离
@@ -150,15 +150,15 @@ namespace JallaVex
             ElementHolder solid1 = app.CreateShapeElement(points, -1);//sketch画出的六边形
             ElementHolder curve_line = app.CreateLineElement(DPoint3d.FromXYZ(0, 0, -height), DPoint3d.Zero);//Sweep时候的轨迹
 
-            columes1.Add(solid1.solid_sweepbodywire(curve_line));//沿轨迹sweep创建的六棱柱
-            columes1 = app.TranslateElement(columes1, DVector3d.FromXYZ(0, 0, 1), DPoint3d.Zero);
-            List<ElementHolder> columes2= app.TranslateElement(columes1, direction, LocationInMM);
-            return columes2[0];
+            prisms1.Add(solid1.solid_sweepbodywire(curve_line));//沿轨迹sweep创建的六棱柱
+            prisms1 = app.TranslateElement(prisms1, DVector3d.FromXYZ(0, 0, 1), DPoint3d.Zero);
+            List<ElementHolder> prisms2= app.TranslateElement(prisms1, direction, LocationInMM);
+            return prisms2[0];
         }
 
         public List<ElementHolder> Insulation_Layer()
         {
-            var FOUrethane = new List<ElementHolder>();
+            var insulation = new List<ElementHolder>();
 
             if (insulationThickness > 0.001)
             {
@@ -169,30 +169,30 @@ namespace JallaVex
             List<ElementHolder> Plate1= flangeBody1.Create3DElements();
             List<ElementHolder> Plate2= flangeBody2.Create3DElements();
             ElementHolder Insulation1 = PublicMethod.solid_subtract(Plate1[0], Plate2[0]);
-           FOUrethane.Add(Insulation1);
+           insulation.Add(Insulation1);
 
             ElementHolder fu_b1 = create_prism_solid(PrismSize + insulationThickness, NeckHeight, 6, DPoint3d.FromXYZ(-(BodyHeight + WallThickness + NeckHeight), 0.37 * BodyWidth, 0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
             ElementHolder fu_b1_hole = create_prism_solid(PrismSize, NeckHeight, 6, DPoint3d.FromXYZ(-(BodyHeight + WallThickness + NeckHeight), 0.37 * BodyWidth, 0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
-            ElementHolder Insulaltion_b1 = PublicMethod.solid_subtract(fu_b1, fu_b1_hole);
-            FOUrethane.Add(Insulaltion_b1);
+            ElementHolder Insulation_b1 = PublicMethod.solid_subtract(fu_b1, fu_b1_hole);
+            insulation.Add(Insulation_b1);
 
             ElementHolder fu_b2 = create_prism_solid(PrismSize + insulationThickness, NeckHeight, 6, DPoint3d.FromXYZ(-(BodyHeight + WallThickness + NeckHeight), 0.37 * BodyWidth, -0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
             ElementHolder fu_b2_hole = create_prism_solid(PrismSize, NeckHeight, 6, DPoint3d.FromXYZ(-(BodyHeight + WallThickness + NeckHeight), 0.37 * BodyWidth, -0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
-            ElementHolder Insulaltion_b2 = PublicMethod.solid_subtract(fu_b2, fu_b2_hole);
-            FOUrethane.Add(Insulaltion_b2);
+            ElementHolder Insulation_b2 = PublicMethod.solid_subtract(fu_b2, fu_b2_hole);
+            insulation.Add(Insulation_b2);
 
             ElementHolder fu_b3 = create_prism_solid(PrismSize + insulationThickness, NeckHeight, 6, DPoint3d.FromXYZ(-(BodyHeight + WallThickness + NeckHeight), -0.37 * BodyWidth, 0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
             ElementHolder fu_b3_hole = create_prism_solid(PrismSize, NeckHeight, 6, DPoint3d.FromXYZ(-(BodyHeight + WallThickness + NeckHeight), -0.37 * BodyWidth, 0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
-            ElementHolder Insulaltion_b3 = PublicMethod.solid_subtract(fu_b3, fu_b3_hole);
-            FOUrethane.Add(Insulaltion_b3);
+            ElementHolder Insulation_b3 = PublicMethod.solid_subtract(fu_b3, fu_b3_hole);
+            insulation.Add(Insulation_b3);
 
             ElementHolder fu_b4 = create_prism_solid(PrismSize + insulationThickness, NeckHeight, 6, DPoint3d.FromXYZ(-(BodyHeight + WallThickness + NeckHeight), -0.37 * BodyWidth, -0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
             ElementHolder fu_b4_hole = create_prism_solid(PrismSize, NeckHeight, 6, DPoint3d.FromXYZ(-(BodyHeight + WallThickness + NeckHeight), -0.37 * BodyWidth, -0.36 * BodyWidth), DVector3d.FromXYZ(1, 0, 0));
-            ElementHolder Insulaltion_b4 = PublicMethod.solid_subtract(fu_b4, fu_b4_hole);
-            FOUrethane.Add(Insulaltion_b4);
+            ElementHolder Insulation_b4 = PublicMethod.solid_subtract(fu_b4, fu_b4_hole);
+            insulation.Add(Insulation_b4);
 
             }
-            return FOUrethane;
+            return insulation;
 
         }
 
