@@ -106,28 +106,28 @@ namespace JallaVex
             //按照每次切割大于最大面法兰的直径，切割两个 3个圆柱，得到一个端面
             SolidCylinder shape7 = new SolidCylinder(CylinderRadius, CylinderRadius, FaceLength - SocketDepth, 0.0, DPoint3d.FromXYZ(0, SealWidth*0.5, -SealHeight * 0.5), DVector3d.FromXYZ(-1, 0, 0));
             List<ElementHolder> elementholders7 = shape7.Create3DElements();
-            ElementHolder mzhu = create_prism_solid(PrismSize, PrismSize * 1.4, 6, DPoint3d.FromXYZ(-PrismSize, SealWidth * 0.5, -SealHeight * 0.5), DVector3d.FromXYZ(-1, 0, 0));
+            ElementHolder socketPrism1 = create_prism_solid(PrismSize, PrismSize * 1.4, 6, DPoint3d.FromXYZ(-PrismSize, SealWidth * 0.5, -SealHeight * 0.5), DVector3d.FromXYZ(-1, 0, 0));
             SolidCylinder shape10 = new SolidCylinder(2.0 * NeckRadius,  0, ProbeLength, 0.0, DPoint3d.FromXYZ(-PrismSize, SealWidth * 0.5, -SealHeight * 0.5), DVector3d.FromXYZ(1, 0, 0));
             List<ElementHolder> elementholders10 = shape10.Create3DElements();
-            ElementHolder zhu1 = PublicMethod.solid_subtract(elementholders7[0], mzhu);
-            ElementHolder zhu2 = PublicMethod.solid_subtract(zhu1, elementholders10[0]);
+            ElementHolder socketedLug1 = PublicMethod.solid_subtract(elementholders7[0], socketPrism1);
+            ElementHolder lug1 = PublicMethod.solid_subtract(socketedLug1, elementholders10[0]);
             SolidCylinder shape11 = new SolidCylinder(2.0 * NeckRadius, 2 * NeckRadius, FlangeOffset, 0.0, DPoint3d.FromXYZ(0, SealWidth * 0.5, -SealHeight * 0.5), DVector3d.FromXYZ(1, 0, 0));
             SolidCylinder shape12 = new SolidCylinder(2.0 * NeckRadius, 0, StubLength, 0.0, DPoint3d.FromXYZ(FlangeOffset, SealWidth * 0.5, -SealHeight * 0.5), DVector3d.FromXYZ(1, 0, 0));
-            tmp_list5.Add(zhu2);
+            tmp_list5.Add(lug1);
             tmp_list5.AddRange(shape11.Create3DElements());
             tmp_list5.AddRange(shape12.Create3DElements());
             Layer1.AddRange(tmp_list5);
 
             SolidCylinder shape17 = new SolidCylinder(CylinderRadius, CylinderRadius, FaceLength - SocketDepth, 0.0, DPoint3d.FromXYZ(0, -SealWidth * 0.5, -SealHeight * 0.5), DVector3d.FromXYZ(-1, 0, 0));
             List<ElementHolder> elementholders17 = shape17.Create3DElements();
-            ElementHolder mzhu1 = create_prism_solid(PrismSize, PrismSize * 1.4, 6, DPoint3d.FromXYZ(-PrismSize, -SealWidth * 0.5, -SealHeight * 0.5), DVector3d.FromXYZ(-1, 0, 0));
+            ElementHolder socketPrism2 = create_prism_solid(PrismSize, PrismSize * 1.4, 6, DPoint3d.FromXYZ(-PrismSize, -SealWidth * 0.5, -SealHeight * 0.5), DVector3d.FromXYZ(-1, 0, 0));
             SolidCylinder shape18 = new SolidCylinder(2.0 * NeckRadius, 0, ProbeLength, 0.0, DPoint3d.FromXYZ(-PrismSize, -SealWidth * 0.5, -SealHeight * 0.5), DVector3d.FromXYZ(1, 0, 0));
             List<ElementHolder> elementholders18 = shape18.Create3DElements();
-            ElementHolder zhu3 = PublicMethod.solid_subtract(elementholders17[0], mzhu1);
-            ElementHolder zhu4 = PublicMethod.solid_subtract(zhu3, elementholders18[0]);
+            ElementHolder socketedLug2 = PublicMethod.solid_subtract(elementholders17[0], socketPrism2);
+            ElementHolder lug2 = PublicMethod.solid_subtract(socketedLug2, elementholders18[0]);
             SolidCylinder shape19 = new SolidCylinder(2.0 * NeckRadius,  2 * NeckRadius, FlangeOffset, 0.0, DPoint3d.FromXYZ(0, -SealWidth * 0.5, -SealHeight * 0.5), DVector3d.FromXYZ(1, 0, 0));
             SolidCylinder shape20 = new SolidCylinder(2.0 * NeckRadius, 0, StubLength, 0.0, DPoint3d.FromXYZ(FlangeOffset, -SealWidth * 0.5, -SealHeight * 0.5), DVector3d.FromXYZ(1, 0, 0));
-            tmp_list9.Add(zhu4);
+            tmp_list9.Add(lug2);
             tmp_list9.AddRange(shape19.Create3DElements());
             tmp_list9.AddRange(shape20.Create3DElements());
             Layer1.AddRange(tmp_list9);
@@ -161,8 +161,8 @@ namespace JallaVex
             List<ElementHolder> elementholders22 = shape22.Create3DElements();
             //对上述端面做切割，留保温层
             
-            ElementHolder zhu29 = PublicMethod.solid_subtract(elementholders21[0], elementholders22[0]);
-            Layer1.Add(zhu29);
+            ElementHolder farLug1 = PublicMethod.solid_subtract(elementholders21[0], elementholders22[0]);
+            Layer1.Add(farLug1);
             
             //按照每次切割大于最大面法兰的直径，得到一个端面
             SolidCylinder shape31 = new SolidCylinder(CylinderRadius, CylinderRadius, FaceLength - SocketDepth, 0.0, DPoint3d.FromXYZ(FaceLength + SocketDepth + WallThickness, -SealWidth * 0.5, -SealHeight * 0.5), DVector3d.FromXYZ(-1, 0, 0));
@@ -171,11 +171,11 @@ namespace JallaVex
             SolidCylinder shape32 = new SolidCylinder(2 * NeckRadius, 2 * NeckRadius, FaceLength - SocketDepth, 0.0, DPoint3d.FromXYZ(FaceLength + SocketDepth + WallThickness, -SealWidth * 0.5, -SealHeight * 0.5), DVector3d.FromXYZ(-1, 0, 0));
             List<ElementHolder> elementholders32 = shape32.Create3DElements();
             //对上述端面做切割，留保温层
-            ElementHolder zhu38 = PublicMethod.solid_subtract(elementholders31[0], elementholders32[0]);
-            Layer1.Add(zhu38);
-            ElementHolder cc1 = PublicMethod.solid_unite(zhu29, zhu38);
+            ElementHolder farLug2 = PublicMethod.solid_subtract(elementholders31[0], elementholders32[0]);
+            Layer1.Add(farLug2);
+            ElementHolder farLugs = PublicMethod.solid_unite(farLug1, farLug2);
             
-            CLayer1.Add(cc1.Clone());
+            CLayer1.Add(farLugs.Clone());
             CLayer1 = BM_APP.TranslateElement
                 (CLayer1, DVector3d.FromXYZ(1, 0, 0), DPoint3d.FromXYZ(0, 0, SealHeight));
             Layer1.AddRange(CLayer1);
@@ -187,13 +187,13 @@ namespace JallaVex
 
             elements.AddRange(Layer1);
             elements.AddRange(Create_CenterLines());
-            List<ElementHolder> aaiu = Insulation_Layer();
-            foreach (ElementHolder insulationElement in aaiu)
+            List<ElementHolder> insulation = Insulation_Layer();
+            foreach (ElementHolder insulationElement in insulation)
             {
                 insulationElement.SetGraphicsType(BMdGraphicsType.Insulation, false);
             }
 
-            elements.AddRange(aaiu);
+            elements.AddRange(insulation);
 
             BaseGeometry.SetSymbologyForElementTypes(elements, 0, -1, BMSymbolBasisType.BMSymbolBasisType_LevelByGeomType, _bmECObject);
             return elements;
@@ -383,21 +383,21 @@ namespace JallaVex
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public Bentley.Building.Mechanical.Components.ElementHolder Flange_body()
         {
-            ElementHolder a5 = BM_APP.CreateLineElement(DPoint3d.FromXYZ(0, 0, 0), DPoint3d.FromXYZ(SocketDepth, 0, 0));
-            ElementHolder dj = PublicMethod.solid_sweepbodywire(Flange_surface(1), a5);
+            ElementHolder sweepPath = BM_APP.CreateLineElement(DPoint3d.FromXYZ(0, 0, 0), DPoint3d.FromXYZ(SocketDepth, 0, 0));
+            ElementHolder sweptBody = PublicMethod.solid_sweepbodywire(Flange_surface(1), sweepPath);
             SolidCylinder shp = new SolidCylinder(2 * NeckRadius, 2 * NeckRadius, SocketDepth, 0.0, DPoint3d.FromXYZ(0, SealWidth * 0.5, -SealHeight * 0.5), DVector3d.FromXYZ(1, 0, 0));
             List<ElementHolder> shp1 = shp.Create3DElements();
-            ElementHolder d1k = PublicMethod.solid_subtract(dj, shp1[0]);
+            ElementHolder boredBody1 = PublicMethod.solid_subtract(sweptBody, shp1[0]);
             SolidCylinder shp7 = new SolidCylinder(2 * NeckRadius, 2 * NeckRadius, SocketDepth, 0.0, DPoint3d.FromXYZ(0, -SealWidth * 0.5, -SealHeight * 0.5), DVector3d.FromXYZ(1, 0, 0));
             List<ElementHolder> shp8 = shp7.Create3DElements();
-            ElementHolder d1k7 = PublicMethod.solid_subtract(d1k, shp8[0]);
+            ElementHolder boredBody2 = PublicMethod.solid_subtract(boredBody1, shp8[0]);
             SolidCylinder shp9 = new SolidCylinder(2 * NeckRadius, 2 * NeckRadius, SocketDepth, 0.0, DPoint3d.FromXYZ(0, SealWidth * 0.5, SealHeight * 0.5), DVector3d.FromXYZ(1, 0, 0));
             List<ElementHolder> shp10 = shp9.Create3DElements();
-            ElementHolder d1k9 = PublicMethod.solid_subtract(d1k7, shp10[0]);
+            ElementHolder boredBody3 = PublicMethod.solid_subtract(boredBody2, shp10[0]);
             SolidCylinder shp11 = new SolidCylinder(2 * NeckRadius, 2 * NeckRadius, SocketDepth, 0.0, DPoint3d.FromXYZ(0, -SealWidth * 0.5, SealHeight * 0.5), DVector3d.FromXYZ(1, 0, 0));
             List<ElementHolder> shp12 = shp11.Create3DElements();
-            ElementHolder d1k11 = PublicMethod.solid_subtract(d1k9, shp12[0]);
-            return d1k11;
+            ElementHolder boredBody4 = PublicMethod.solid_subtract(boredBody3, shp12[0]);
+            return boredBody4;
         }
         #endregion
         #region 保温层
@@ -416,45 +416,45 @@ namespace JallaVex
                 SolidCylinder shape7c = new SolidCylinder(CylinderRadius, CylinderRadius, FaceLength - SocketDepth, 0.0, DPoint3d.FromXYZ(0, SealWidth * 0.5, -SealHeight * 0.5), DVector3d.FromXYZ(-1, 0, 0));
                 List<ElementHolder> elh1 = shape1.Create3DElements();
                 List<ElementHolder> elh2 = shape7c.Create3DElements();
-                ElementHolder zh = PublicMethod.solid_subtract(elh1[0], elh2[0]);
-                list1.Add(zh);
+                ElementHolder ring1 = PublicMethod.solid_subtract(elh1[0], elh2[0]);
+                list1.Add(ring1);
                 //得到列表
                 SolidCylinder shape23 = new SolidCylinder(CylinderRadius + 2 * insulationThickness, CylinderRadius + 2 * insulationThickness, FaceLength - SocketDepth, 0.0, DPoint3d.FromXYZ(0, -SealWidth * 0.5, -SealHeight * 0.5), DVector3d.FromXYZ(-1, 0, 0));
                 SolidCylinder shape24 = new SolidCylinder(CylinderRadius, CylinderRadius, FaceLength - SocketDepth, 0.0, DPoint3d.FromXYZ(0, -SealWidth * 0.5, -SealHeight * 0.5), DVector3d.FromXYZ(-1, 0, 0));
                 List<ElementHolder> elh3 = shape23.Create3DElements();
                 List<ElementHolder> elh4 = shape24.Create3DElements();
-                ElementHolder mzh1 = PublicMethod.solid_subtract(elh3[0], elh4[0]);
+                ElementHolder ring2 = PublicMethod.solid_subtract(elh3[0], elh4[0]);
 
-                list1.Add(mzh1);
+                list1.Add(ring2);
 
 
                 SolidCylinder shape2 = new SolidCylinder(CylinderRadius + 2 * insulationThickness, CylinderRadius + 2 * insulationThickness, FaceLength - SocketDepth, 0.0, DPoint3d.FromXYZ(0, SealWidth * 0.5, SealHeight * 0.5), DVector3d.FromXYZ(-1, 0, 0));
                 SolidCylinder shape7d = new SolidCylinder(CylinderRadius, CylinderRadius, FaceLength - SocketDepth, 0.0, DPoint3d.FromXYZ(0, SealWidth * 0.5, SealHeight * 0.5), DVector3d.FromXYZ(-1, 0, 0));
                 List<ElementHolder> elh5 = shape2.Create3DElements();
                 List<ElementHolder> elh6 = shape7d.Create3DElements();
-                ElementHolder zh1 = PublicMethod.solid_subtract(elh5[0], elh6[0]);
+                ElementHolder ring3 = PublicMethod.solid_subtract(elh5[0], elh6[0]);
         
-                list1.Add(zh1);
+                list1.Add(ring3);
 
                 SolidCylinder shape3 = new SolidCylinder(CylinderRadius + 2 * insulationThickness, CylinderRadius + 2 * insulationThickness, FaceLength - SocketDepth, 0.0, DPoint3d.FromXYZ(0, -SealWidth * 0.5, SealHeight * 0.5), DVector3d.FromXYZ(-1, 0, 0));
                 SolidCylinder shape7e = new SolidCylinder(CylinderRadius, CylinderRadius, FaceLength - SocketDepth, 0.0, DPoint3d.FromXYZ(0, -SealWidth * 0.5, SealHeight * 0.5), DVector3d.FromXYZ(-1, 0, 0));
                 List<ElementHolder> elh7 = shape3.Create3DElements();
                 List<ElementHolder> elh8 = shape7e.Create3DElements();
-                ElementHolder zh2 = PublicMethod.solid_subtract(elh7[0], elh8[0]);
-                list1.Add(zh2);
+                ElementHolder ring4 = PublicMethod.solid_subtract(elh7[0], elh8[0]);
+                list1.Add(ring4);
                 //合并成一个端面
                 list0.AddRange(list1);
 
 
                 //画六边形
-                double bei = (BoltCircleDiameter * 0.5 + insulationThickness * 1.2) / (BoltCircleDiameter * 0.5);
-                ElementHolder baa = this.BM_APP.CreateLineElement(DPoint3d.FromXYZ(0, 0, 0), DPoint3d.FromXYZ(SocketDepth * 2.0 + WallThickness, 0, 0));
-                ElementHolder qqq = PublicMethod.solid_sweepbodywire(Flange_surface(bei), baa);
+                double ratio = (BoltCircleDiameter * 0.5 + insulationThickness * 1.2) / (BoltCircleDiameter * 0.5);
+                ElementHolder sweepPath = this.BM_APP.CreateLineElement(DPoint3d.FromXYZ(0, 0, 0), DPoint3d.FromXYZ(SocketDepth * 2.0 + WallThickness, 0, 0));
+                ElementHolder outerBody = PublicMethod.solid_sweepbodywire(Flange_surface(ratio), sweepPath);
 
-                ElementHolder rrr = PublicMethod.solid_sweepbodywire(Flange_surface(1), baa);
+                ElementHolder innerBody = PublicMethod.solid_sweepbodywire(Flange_surface(1), sweepPath);
 
-                ElementHolder rrr1 = PublicMethod.solid_subtract(qqq, rrr);
-                list0.Add(rrr1);
+                ElementHolder bodyInsulation = PublicMethod.solid_subtract(outerBody, innerBody);
+                list0.Add(bodyInsulation);
                 //建立法兰外部突面保温部分
                 var eh1_1 = PublicMethod.solid_unite(list1.ToArray());
                 
