@@ -103,11 +103,11 @@ namespace JallaVex
 
             if (insulationThickness > 0.001)
             {
-                double insulationThicknessFlag = (FlangeOuterDiameter * 0.5 + insulationThickness1) / (FlangeOuterDiameter * 0.5);
+                double insulationRatio = (FlangeOuterDiameter * 0.5 + insulationThickness1) / (FlangeOuterDiameter * 0.5);
                 //添加本体处的绝热层
                 Z.AddRange(AA.Flange_body_Insulation(FlangeWidth, BoltSpacing, FlangeOuterDiameter, HubLength, StudDiameter, FlangeThickness, OutsideDiameter, insulationThickness));
                 //弯头
-                ElementHolder WT = PublicMethod.solid_subtract(Right_angle_bend(insulationThicknessFlag)[0], Right_angle_bend(1)[0]);
+                ElementHolder WT = PublicMethod.solid_subtract(Right_angle_bend(insulationRatio)[0], Right_angle_bend(1)[0]);
                 Z.Add(WT);
                 //螺塞的绝热层
                 Z.AddRange(Nut_Insulation(BoltSpacing * 0.5, FlangeWidth * 0.5, FlangeThickness, l1, insulationThickness));
@@ -304,9 +304,9 @@ namespace JallaVex
                 mainPort.Orientation = DVector3d.FromXYZ(0, -1, 0);
                 mainPort.Direction = DVector3d.FromXYZ(-1, 0, 0);
                 mainPort.LocationInMM = DPoint3d.Zero;
-                var ak = new PlacementPoint(mainPort);
-                ak.IsPort = true;
-                _placementPoints.Add(ak);
+                var placementPoint = new PlacementPoint(mainPort);
+                placementPoint.IsPort = true;
+                _placementPoints.Add(placementPoint);
             }
             if (runPort != null)
             {
@@ -317,13 +317,13 @@ namespace JallaVex
                 tempAngle.Degrees = _angleDir.Degrees + 90;
                 runPort.Orientation = DVector3d.FromXYZ(-tempAngle.Cos, 0, tempAngle.Sin);
                 runPort.Direction = DVector3d.FromXYZ(_angleDir.Cos, -_angleDir.Sin, 0);
-                double csys1 = _mainLength - mainEnglength + (_runLength * _angle.Cos);//runport location x coordinate
-                double snys1 = _runLength * _angle.Sin - _portOffset;//runport location y coordinate
-                double csys2 = 0;              //runPoint location z coordinate
-                runPort.LocationInMM = BMEndPrepHelper.PortLocation(runPort, runPort.Direction, csys1, snys1, csys2);
-                var ak = new PlacementPoint(runPort);
-                ak.IsPort = true;
-                _placementPoints.Add(ak);
+                double runX = _mainLength - mainEnglength + (_runLength * _angle.Cos);//runport location x coordinate
+                double runY = _runLength * _angle.Sin - _portOffset;//runport location y coordinate
+                double runZ = 0;              //runPoint location z coordinate
+                runPort.LocationInMM = BMEndPrepHelper.PortLocation(runPort, runPort.Direction, runX, runY, runZ);
+                var placementPoint = new PlacementPoint(runPort);
+                placementPoint.IsPort = true;
+                _placementPoints.Add(placementPoint);
             }
             LengthAdjustment();
         }
@@ -334,30 +334,30 @@ namespace JallaVex
         [MethodImpl(MethodImplOptions.NoInlining)]
         public List<ElementHolder> Create_CenterLines()
         {
-            List<ElementHolder> asdasd = new List<ElementHolder>();
+            List<ElementHolder> centerLines = new List<ElementHolder>();
             var startPort = mainPort;
             var endPort = runPort;
 
-            var pipelist = new List<ElementHolder>();
+            var lines = new List<ElementHolder>();
             var point1 = DPoint3d.FromXYZ(startPort.LocationInMM.X, startPort.LocationInMM.Y, startPort.LocationInMM.Z);
             var point2 = DPoint3d.FromXYZ(MainLegLength, -BendRadius * 0.41, 0);
             var point3 = DPoint3d.FromXYZ(MainLegLength,0, 0);
             var point4 = DPoint3d.FromXYZ(MainLegLength + BendRadius * 0.41, -BendRadius * 0.41, 0);
             var point5 = DPoint3d.FromXYZ(endPort.LocationInMM.X, endPort.LocationInMM.Y, endPort.LocationInMM.Z);
 
-            pipelist.Add(_app.CreateLineElement(point1,point3));
-            pipelist.Add(_app.CreateArcElement(point3, point2, point4));
-            pipelist.Add(_app.CreateLineElement(point4,point5));
+            lines.Add(_app.CreateLineElement(point1,point3));
+            lines.Add(_app.CreateArcElement(point3, point2, point4));
+            lines.Add(_app.CreateLineElement(point4,point5));
 
-            foreach (var pipe in pipelist)
+            foreach (var line in lines)
             {
-                if (pipe != null)
+                if (line != null)
                 {
-                    pipe.SetGraphicsType(BMdGraphicsType.CenterLine, false);
+                    line.SetGraphicsType(BMdGraphicsType.CenterLine, false);
                 }
             }
-            asdasd.AddRange(pipelist);
-            return asdasd;
+            centerLines.AddRange(lines);
+            return centerLines;
         }
         #endregion
         #region
