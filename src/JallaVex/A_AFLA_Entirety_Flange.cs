@@ -47,23 +47,23 @@ namespace JallaVex
             List<ElementHolder> Component = new List<ElementHolder>();
             List<ElementHolder> Nut_List = new List<ElementHolder>();
 
-            A_AFLA_Flange options = new A_AFLA_Flange();
+            A_AFLA_Flange aflaFlange = new A_AFLA_Flange();
           
 
-            Component.AddRange(options.Flange_groove(OuterWidth, InnerWidth, CollarLength, CollarInnerLength, BoltDiameter, BoltHeadLength, HalfLength, RecessDepth, OutsideDiameter));
+            Component.AddRange(aflaFlange.Flange_groove(OuterWidth, InnerWidth, CollarLength, CollarInnerLength, BoltDiameter, BoltHeadLength, HalfLength, RecessDepth, OutsideDiameter));
 
 
-            Component.AddRange(options.Stud(InnerWidth * 0.5, OuterWidth * 0.5, BoltDiameter, BoltHeadLength, StudSpacing));
-            Component.AddRange(options.Stud(-InnerWidth * 0.5, OuterWidth * 0.5, BoltDiameter, BoltHeadLength, StudSpacing));
-            Component.AddRange(options.Stud(-InnerWidth * 0.5, -OuterWidth * 0.5, BoltDiameter, BoltHeadLength, StudSpacing));
-            Component.AddRange(options.Stud(InnerWidth * 0.5, -OuterWidth * 0.5, BoltDiameter, BoltHeadLength, StudSpacing));
+            Component.AddRange(aflaFlange.Stud(InnerWidth * 0.5, OuterWidth * 0.5, BoltDiameter, BoltHeadLength, StudSpacing));
+            Component.AddRange(aflaFlange.Stud(-InnerWidth * 0.5, OuterWidth * 0.5, BoltDiameter, BoltHeadLength, StudSpacing));
+            Component.AddRange(aflaFlange.Stud(-InnerWidth * 0.5, -OuterWidth * 0.5, BoltDiameter, BoltHeadLength, StudSpacing));
+            Component.AddRange(aflaFlange.Stud(InnerWidth * 0.5, -OuterWidth * 0.5, BoltDiameter, BoltHeadLength, StudSpacing));
 
-            Nut_List.AddRange(options.Flange_groove(OuterWidth, InnerWidth, CollarLength, CollarInnerLength, BoltDiameter, BoltHeadLength, HalfLength, RecessDepth, OutsideDiameter));
+            Nut_List.AddRange(aflaFlange.Flange_groove(OuterWidth, InnerWidth, CollarLength, CollarInnerLength, BoltDiameter, BoltHeadLength, HalfLength, RecessDepth, OutsideDiameter));
 
-            Nut_List.AddRange(options.Nut(InnerWidth * 0.5, OuterWidth * 0.5, BoltDiameter, BoltHeadLength));
-            Nut_List.AddRange(options.Nut(-InnerWidth * 0.5, OuterWidth * 0.5, BoltDiameter, BoltHeadLength));
-            Nut_List.AddRange(options.Nut(-InnerWidth * 0.5, -OuterWidth * 0.5, BoltDiameter, BoltHeadLength));
-            Nut_List.AddRange(options.Nut(InnerWidth * 0.5, -OuterWidth * 0.5, BoltDiameter, BoltHeadLength));
+            Nut_List.AddRange(aflaFlange.Nut(InnerWidth * 0.5, OuterWidth * 0.5, BoltDiameter, BoltHeadLength));
+            Nut_List.AddRange(aflaFlange.Nut(-InnerWidth * 0.5, OuterWidth * 0.5, BoltDiameter, BoltHeadLength));
+            Nut_List.AddRange(aflaFlange.Nut(-InnerWidth * 0.5, -OuterWidth * 0.5, BoltDiameter, BoltHeadLength));
+            Nut_List.AddRange(aflaFlange.Nut(InnerWidth * 0.5, -OuterWidth * 0.5, BoltDiameter, BoltHeadLength));
             if (!connector)
             {
                 Component = BM_APP.TranslateElement(Component, DVector3d.FromXYZ(1, 0, 0), DPoint3d.FromXYZ(HalfLength - BoltHeadLength, 0, 0));
@@ -85,14 +85,14 @@ namespace JallaVex
             List<ElementHolder> elements_i = new List<ElementHolder>();
 
             List<ElementHolder> Insulation_Layer_1 = new List<ElementHolder>();
-            Insulation_Layer_1 = options.Insulation_Layer(OuterWidth, InnerWidth, CollarLength, CollarInnerLength, BoltDiameter, BoltHeadLength, HalfLength, RecessDepth, OutsideDiameter, insulationThickness);
+            Insulation_Layer_1 = aflaFlange.Insulation_Layer(OuterWidth, InnerWidth, CollarLength, CollarInnerLength, BoltDiameter, BoltHeadLength, HalfLength, RecessDepth, OutsideDiameter, insulationThickness);
 
             foreach (ElementHolder element in Insulation_Layer_1)
             {
                 element.SetGraphicsType(BMdGraphicsType.Insulation, false);
             }
 
-            elements_i = options.Insulation_Layer(OuterWidth, InnerWidth, CollarLength, CollarInnerLength, BoltDiameter, BoltHeadLength, HalfLength, RecessDepth, OutsideDiameter, insulationThickness);
+            elements_i = aflaFlange.Insulation_Layer(OuterWidth, InnerWidth, CollarLength, CollarInnerLength, BoltDiameter, BoltHeadLength, HalfLength, RecessDepth, OutsideDiameter, insulationThickness);
 
 
             foreach (ElementHolder element in elements_i)

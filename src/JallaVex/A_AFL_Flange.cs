@@ -51,14 +51,14 @@ namespace JallaVex
             elements = new List<ElementHolder>();
             Setup();
             List<ElementHolder> Elements = new List<ElementHolder>();
-            A_AFLA_Flange _class = new A_AFLA_Flange();
-            Elements.AddRange(_class.Flange_groove(GrooveWidthA, GrooveWidthA1, FlangeWidthB, FlangeWidthB1, BoltCircleDiameter, HubLength, ShoulderLength, CollarLength, OutsideDiameter));
-            Elements.AddRange(_class.Nut(GrooveWidthA1 * 0.5, GrooveWidthA * 0.5, BoltCircleDiameter, HubLength));
-            Elements.AddRange(_class.Nut(-GrooveWidthA1 * 0.5, GrooveWidthA * 0.5, BoltCircleDiameter, HubLength));
-            Elements.AddRange(_class.Nut(-GrooveWidthA1 * 0.5, -GrooveWidthA * 0.5, BoltCircleDiameter, HubLength));
-            Elements.AddRange(_class.Nut(GrooveWidthA1 * 0.5, -GrooveWidthA * 0.5, BoltCircleDiameter, HubLength));
+            A_AFLA_Flange aflaFlange = new A_AFLA_Flange();
+            Elements.AddRange(aflaFlange.Flange_groove(GrooveWidthA, GrooveWidthA1, FlangeWidthB, FlangeWidthB1, BoltCircleDiameter, HubLength, ShoulderLength, CollarLength, OutsideDiameter));
+            Elements.AddRange(aflaFlange.Nut(GrooveWidthA1 * 0.5, GrooveWidthA * 0.5, BoltCircleDiameter, HubLength));
+            Elements.AddRange(aflaFlange.Nut(-GrooveWidthA1 * 0.5, GrooveWidthA * 0.5, BoltCircleDiameter, HubLength));
+            Elements.AddRange(aflaFlange.Nut(-GrooveWidthA1 * 0.5, -GrooveWidthA * 0.5, BoltCircleDiameter, HubLength));
+            Elements.AddRange(aflaFlange.Nut(GrooveWidthA1 * 0.5, -GrooveWidthA * 0.5, BoltCircleDiameter, HubLength));
             elements.AddRange(Elements);
-            List<ElementHolder> insulationL = _class.Insulation_Layer(GrooveWidthA, GrooveWidthA1, FlangeWidthB, FlangeWidthB1, BoltCircleDiameter, HubLength, ShoulderLength, CollarLength, OutsideDiameter,insulationThickness);
+            List<ElementHolder> insulationL = aflaFlange.Insulation_Layer(GrooveWidthA, GrooveWidthA1, FlangeWidthB, FlangeWidthB1, BoltCircleDiameter, HubLength, ShoulderLength, CollarLength, OutsideDiameter,insulationThickness);
             foreach(ElementHolder item in insulationL)
             {
                 item.SetGraphicsType(BMdGraphicsType.Insulation, false);

@@ -14,14 +14,14 @@ namespace JallaVex
     internal class A_AFW_Flange  : TwoPortPipingComponent
     {
         public double StudDiameter, δ, FlangeThickness, StubLength, OverallLength, FlangeWidth, BoltSpacing, FlangeOuterDiameter, MainLegLength, RunLegLength, OutsideDiameter, WallThickness, HubLength, WeldSize, BendRadius, length;
-        A_AFLA_Flange AA;
+        A_AFLA_Flange aflaFlange;
         BMApplication BM_APP;
         public double LENGTH;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public A_AFW_Flange()
         {
-            AA = new A_AFLA_Flange();
+            aflaFlange = new A_AFLA_Flange();
             BM_APP = new BMApplication();
         }
 
@@ -38,7 +38,7 @@ namespace JallaVex
             //所有要建立的零件
             //法兰盘
             List<ElementHolder> HC = new List<ElementHolder>();
-            HC.AddRange(AA.Flange_plate(FlangeWidth, BoltSpacing, FlangeOuterDiameter, HubLength, StudDiameter, FlangeThickness, OutsideDiameter));
+            HC.AddRange(aflaFlange.Flange_plate(FlangeWidth, BoltSpacing, FlangeOuterDiameter, HubLength, StudDiameter, FlangeThickness, OutsideDiameter));
 
             //弯头
             ElementHolder WT=PublicMethod.solid_subtract(Right_angle_bend(1)[0],Right_angle_bend_shear()[0]);
@@ -105,7 +105,7 @@ namespace JallaVex
             {
                 double insulationRatio = (FlangeOuterDiameter * 0.5 + insulationThickness1) / (FlangeOuterDiameter * 0.5);
                 //添加本体处的绝热层
-                Z.AddRange(AA.Flange_body_Insulation(FlangeWidth, BoltSpacing, FlangeOuterDiameter, HubLength, StudDiameter, FlangeThickness, OutsideDiameter, insulationThickness));
+                Z.AddRange(aflaFlange.Flange_body_Insulation(FlangeWidth, BoltSpacing, FlangeOuterDiameter, HubLength, StudDiameter, FlangeThickness, OutsideDiameter, insulationThickness));
                 //弯头
                 ElementHolder WT = PublicMethod.solid_subtract(Right_angle_bend(insulationRatio)[0], Right_angle_bend(1)[0]);
                 Z.Add(WT);
