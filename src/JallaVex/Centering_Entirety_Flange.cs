@@ -406,9 +406,9 @@ namespace JallaVex
             #region 绝热层生成代码
             if (insulationThickness > 0.001)
             {
-                SolidCylinder ClongInsulat = new SolidCylinder(HubDiameter + insulationThickness * 2, HubDiameter + insulationThickness * 2, FlangeHeight + PrismHeight, 0, DPoint3d.FromXYZ(0, 0, 0), DVector3d.FromXYZ(-1, 0, 0));
+                SolidCylinder insulationCylinder = new SolidCylinder(HubDiameter + insulationThickness * 2, HubDiameter + insulationThickness * 2, FlangeHeight + PrismHeight, 0, DPoint3d.FromXYZ(0, 0, 0), DVector3d.FromXYZ(-1, 0, 0));
                 SolidCylinder SolidF13 = new SolidCylinder(OD, OD, FlangeHeight + PrismHeight, 0, DPoint3d.FromXYZ(0, 0, 0), DVector3d.FromXYZ(-1, 0, 0));
-                List<ElementHolder> eles1 = ClongInsulat.Create3DElements();
+                List<ElementHolder> eles1 = insulationCylinder.Create3DElements();
                 List<ElementHolder> eles2 = SolidF13.Create3DElements();
                 ElementHolder elements = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(eles1[0], eles2[0]);
                 List<ElementHolder> elements_copy = app.TranslateElement(new List<ElementHolder>() { elements }, DVector3d.FromXYZ(1, 0, 0), DPoint3d.FromXYZ(FlangeHeight, 0, 0));
@@ -461,9 +461,9 @@ namespace JallaVex
             List<ElementHolder> InsulateEles = new List<ElementHolder>();
             if (insulationThickness > 0.001)
             {
-                SolidCylinder ClongInsulat = new SolidCylinder(HubDiameter + insulationThickness * 2, HubDiameter + insulationThickness * 2, FlangeHeight + PrismHeight + 2 * WallThickness, 0, DPoint3d.FromXYZ(0, 0, 0), DVector3d.FromXYZ(1, 0, 0));
+                SolidCylinder insulationCylinder = new SolidCylinder(HubDiameter + insulationThickness * 2, HubDiameter + insulationThickness * 2, FlangeHeight + PrismHeight + 2 * WallThickness, 0, DPoint3d.FromXYZ(0, 0, 0), DVector3d.FromXYZ(1, 0, 0));
                 SolidCylinder SolidF13 = new SolidCylinder(OD, OD, FlangeHeight + PrismHeight + 2 * WallThickness, 0, DPoint3d.FromXYZ(0, 0, 0), DVector3d.FromXYZ(1, 0, 0));
-                List<ElementHolder> eles1 = ClongInsulat.Create3DElements();
+                List<ElementHolder> eles1 = insulationCylinder.Create3DElements();
                 List<ElementHolder> eles2 = SolidF13.Create3DElements();
                 ElementHolder elements = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(eles1[0], eles2[0]);
                 List<ElementHolder> elements_copy = app.TranslateElement(new List<ElementHolder>() { elements }, DVector3d.FromXYZ(1, 0, 0), DPoint3d.FromXYZ(FlangeHeight, 0, 0));
@@ -532,9 +532,9 @@ namespace JallaVex
             }
 
             ElementHolder shapeElement = BM_app1.CreateShapeElement(dPoint3DS);
-            ElementHolder StartnEnd = BM_app1.CreateLineElement(DPoint3d.FromXYZ(0, 0, -height), DPoint3d.Zero);
+            ElementHolder sweepPath = BM_app1.CreateLineElement(DPoint3d.FromXYZ(0, 0, -height), DPoint3d.Zero);
 
-            listEleholder.Add(MELSANOR_ZYJC_CLR.PublicMethod.solid_sweepbodywire(shapeElement, StartnEnd));
+            listEleholder.Add(MELSANOR_ZYJC_CLR.PublicMethod.solid_sweepbodywire(shapeElement, sweepPath));
             listEleholder = BM_app1.TranslateElement(listEleholder, DVector3d.FromXYZ(0, 0, 1), DPoint3d.Zero);//此处开始重新建立坐标系
             listEleholder = BM_app1.TranslateElement(listEleholder, direction, LocationInMM);
             return listEleholder[0];
