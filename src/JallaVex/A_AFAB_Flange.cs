@@ -90,7 +90,7 @@ ElementHolder solid3= PublicMethod.solid_unite(semifinish.ToArray());
 
  list.Add(solid3.Clone());
 
- list=BM_APP.TranslateElement(list, DMatrix3d.Rotation(DVector3d.FromXYZ(-1,0,0),Angle.FromDegrees(180)), DPoint3d.FromXYZ(0,0,0));
+ list=BM_APP.TranslateElement(list, DMatrix3d.Rotation(DVector3d.FromXYZ(-1,0,0),Angle.FromDegrees(180)), DPoint3d.Zero);
 
 var HeadReinforcement2_makeone=create_flange_shape();
 HeadReinforcement.Add(HeadReinforcement2_makeone);
@@ -113,7 +113,7 @@ HeadReinforcement.Add(BldSolid1);
 ElementHolder solid2= PublicMethod.solid_unite(HeadReinforcement.ToArray());
 Finish2.Add(solid2.Clone());
 
-Finish2=BM_APP.TranslateElement(Finish2, DMatrix3d.Rotation(DVector3d.FromXYZ(1,0,0),Angle.FromDegrees(-180)), DPoint3d.FromXYZ(0,0,0));
+Finish2=BM_APP.TranslateElement(Finish2, DMatrix3d.Rotation(DVector3d.FromXYZ(1,0,0),Angle.FromDegrees(-180)), DPoint3d.Zero);
 
 var cylinder14 = new SolidCylinder(SleeveRadius,SleeveRadius,(SocketLength-EndLength)*0.8, 0, DPoint3d.FromXYZ(-(SocketLength-EndLength)*0.8,0,0), DVector3d.FromXYZ(1,0,0));
 var cylinder15 = new SolidCylinder(SleeveRadius*0.9,SleeveRadius, (SocketLength-EndLength)*0.1, 0, DPoint3d.FromXYZ(-(SocketLength-EndLength)*0.9,0,0), DVector3d.FromXYZ(1,0,0));
@@ -189,7 +189,7 @@ public List<ElementHolder> Insulation_Layer()
 	elementHolders[4] = create_concave_arc2(ratio);
 
 	var Bapp = new BMApplication();
-	var BLine = Bapp.CreateLineElement(DPoint3d.FromXYZ(0,0,0), DPoint3d.FromXYZ(2*EndLength+WallThickness,0,0));
+	var BLine = Bapp.CreateLineElement(DPoint3d.Zero, DPoint3d.FromXYZ(2*EndLength+WallThickness,0,0));
 	var BShape = Bapp.CreateComplexShapeElement(elementHolders, 2);
 	var BSolid = PublicMethod.solid_sweepbodywire(BShape,BLine);
 
@@ -403,7 +403,7 @@ public ElementHolder create_line_segment2()
 [MethodImpl(MethodImplOptions.NoInlining)]
 public ElementHolder create_semicircle()
 {
-	semicircle[0] = new DPoint3d(0,0,0);
+	semicircle[0] = DPoint3d.Zero;
 	semicircle[1] = new DPoint3d(0,-ArcHalfWidth,-WallThickness*0.5);
 	semicircle[2] = new DPoint3d(0,ArcHalfWidth,-WallThickness*0.5);
 	ElementHolder semi_circle = BM_APP.CreateArcElement(semicircle[1],semicircle[0],semicircle[2]);
@@ -423,7 +423,7 @@ public ElementHolder create_flange_shape()
 	elementholder[6] = create_line_segment2();
 	elementholder[7] = create_semicircle();
 	var BM_APP = new BMApplication();
-	var BMLine = BM_APP.CreateLineElement(DPoint3d.FromXYZ(0,0,0),DPoint3d.FromXYZ(EndLength,0,0));
+	var BMLine = BM_APP.CreateLineElement(DPoint3d.Zero,DPoint3d.FromXYZ(EndLength,0,0));
 	var BMShape = BM_APP.CreateComplexShapeElement(elementholder, 2);
 	var BMSolid = PublicMethod.solid_sweepbodywire(BMShape,BMLine);
 

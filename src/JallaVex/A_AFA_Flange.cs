@@ -84,7 +84,7 @@ namespace JallaVex
 
             ElementHolder final_shape_1 = MELSANOR_ZYJC_CLR.PublicMethod.solid_unite(eh.ToArray());
             prt_1.Add(final_shape_1.Clone());
-            prt_1 = BM_APP.TranslateElement(prt_1, DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(180)), DPoint3d.FromXYZ(0, 0, 0));
+            prt_1 = BM_APP.TranslateElement(prt_1, DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(180)), DPoint3d.Zero);
 
 
 
@@ -107,7 +107,7 @@ namespace JallaVex
             ElementHolder final_shape_2 = MELSANOR_ZYJC_CLR.PublicMethod.solid_unite(prt_create1.ToArray());
 
             prt_2.Add(final_shape_2.Clone());
-            prt_2 = BM_APP.TranslateElement(prt_2, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(-180)), DPoint3d.FromXYZ(0, 0, 0));
+            prt_2 = BM_APP.TranslateElement(prt_2, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(-180)), DPoint3d.Zero);
 
             prt_temp.AddRange(eh);
             prt_temp.AddRange(prt_1);
@@ -179,7 +179,7 @@ namespace JallaVex
                 arcElements3[4] = create_concave_arc2(temp);
 
                 BMApplication bmAPP = new BMApplication();
-                ElementHolder line_temp = bmAPP.CreateLineElement(DPoint3d.FromXYZ(0, 0, 0), DPoint3d.FromXYZ(2 * NeckHeight+WallThickness, 0, 0));
+                ElementHolder line_temp = bmAPP.CreateLineElement(DPoint3d.Zero, DPoint3d.FromXYZ(2 * NeckHeight+WallThickness, 0, 0));
                 ElementHolder complex_element_temp = bmAPP.CreateComplexShapeElement(arcElements3);
                 ElementHolder sweep_shape_1 = MELSANOR_ZYJC_CLR.PublicMethod.solid_sweepbodywire(complex_element_temp, line_temp);
 
@@ -383,7 +383,7 @@ namespace JallaVex
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public ElementHolder create_semicircle()
         {
-            semicircle[0] = new DPoint3d(0, 0, 0);
+            semicircle[0] = DPoint3d.Zero;
             semicircle[1] = new DPoint3d(0, -HalfBore, -WallThickness * 0.5);
             semicircle[2] = new DPoint3d(0, HalfBore, -WallThickness * 0.5);           
             ElementHolder arcElement = BM_APP.CreateArcElement(semicircle[1], semicircle[0], semicircle[2]);
@@ -407,7 +407,7 @@ namespace JallaVex
 
 
             BMApplication bmAPP = new BMApplication();
-            ElementHolder line_temp = bmAPP.CreateLineElement(DPoint3d.FromXYZ(0, 0, 0), DPoint3d.FromXYZ(NeckHeight, 0, 0));
+            ElementHolder line_temp = bmAPP.CreateLineElement(DPoint3d.Zero, DPoint3d.FromXYZ(NeckHeight, 0, 0));
             
             ElementHolder complex_element_temp = bmAPP.CreateComplexShapeElement(arcElements);
             

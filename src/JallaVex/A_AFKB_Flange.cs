@@ -390,11 +390,11 @@ namespace JallaVex
             arr[10] = eh14;
             if (aa == 1)
             {
-                arr11[0] = new DPoint3d(0, 0, 0);
+                arr11[0] = DPoint3d.Zero;
                 arr11[1] = new DPoint3d(0, -HalfFlangeRadius, -WallThickness * 0.5);
                 arr11[2] = new DPoint3d(0, HalfFlangeRadius, 0);
                 var eh12 = app.CreateArcElement(arr11[1], arr11[0], arr11[2]);
-                arr11[0] = new DPoint3d(0, 0, 0);
+                arr11[0] = DPoint3d.Zero;
                 arr11[1] = new DPoint3d(0, HalfFlangeRadius, 0);
                 arr11[2] = new DPoint3d(0, -HalfFlangeRadius, WallThickness * 0.5);
                 var eh13 = app.CreateArcElement(arr11[1], arr11[0], arr11[2]);
@@ -420,7 +420,7 @@ namespace JallaVex
         public ElementHolder Flange_body()
         {
             var el = BM_APP.CreateLineElement(
-                DPoint3d.FromXYZ(0, 0, 0),
+                DPoint3d.Zero,
                 DPoint3d.FromXYZ(NeckLength, 0, 0));
             var eh = PublicMethod.solid_sweepbodywire(Flange_surface(1), el);
             var cy = new SolidCylinder(
@@ -534,7 +534,7 @@ namespace JallaVex
                 eh_list.AddRange(sh_list);
                 var b = (FlangeDiameter*0.5 + insulationThickness*1.2)/(FlangeDiameter*0.5);
                 var el = BM_APP.CreateLineElement(
-                    DPoint3d.FromXYZ(0, 0, 0),
+                    DPoint3d.Zero,
                     DPoint3d.FromXYZ(NeckLength*2 + WallThickness, 0, 0));
                 var eh_outer = PublicMethod.solid_sweepbodywire(Flange_surface(b), el);
                 var eh4 = PublicMethod.solid_sweepbodywire(Flange_surface(1), el);

@@ -350,11 +350,11 @@ namespace JallaVex
             ElementHolder eh11;
             if (aa == 1)
             {
-                dp[0] = new DPoint3d(0, 0, 0);
+                dp[0] = DPoint3d.Zero;
                 dp[1] = new DPoint3d(0, -RingRadius, -WallThickness * 0.5);
                 dp[2] = new DPoint3d(0, RingRadius, 0);
                 ElementHolder eh12 = bMApplication.CreateArcElement(dp[1], dp[0], dp[2]);
-                dp[0] = new DPoint3d(0, 0, 0);
+                dp[0] = DPoint3d.Zero;
                 dp[1] = new DPoint3d(0, RingRadius, 0);
                 dp[2] = new DPoint3d(0, -RingRadius, WallThickness * 0.5);
                 ElementHolder eh13 = bMApplication.CreateArcElement(dp[1], dp[0], dp[2]);
@@ -383,7 +383,7 @@ namespace JallaVex
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public Bentley.Building.Mechanical.Components.ElementHolder Flange_body()
         {
-            ElementHolder sweepPath = BM_APP.CreateLineElement(DPoint3d.FromXYZ(0, 0, 0), DPoint3d.FromXYZ(SocketDepth, 0, 0));
+            ElementHolder sweepPath = BM_APP.CreateLineElement(DPoint3d.Zero, DPoint3d.FromXYZ(SocketDepth, 0, 0));
             ElementHolder sweptBody = PublicMethod.solid_sweepbodywire(Flange_surface(1), sweepPath);
             SolidCylinder shp = new SolidCylinder(2 * NeckRadius, 2 * NeckRadius, SocketDepth, 0.0, DPoint3d.FromXYZ(0, SealWidth * 0.5, -SealHeight * 0.5), DVector3d.FromXYZ(1, 0, 0));
             List<ElementHolder> shp1 = shp.Create3DElements();
@@ -448,7 +448,7 @@ namespace JallaVex
 
                 //画六边形
                 double ratio = (BoltCircleDiameter * 0.5 + insulationThickness * 1.2) / (BoltCircleDiameter * 0.5);
-                ElementHolder sweepPath = this.BM_APP.CreateLineElement(DPoint3d.FromXYZ(0, 0, 0), DPoint3d.FromXYZ(SocketDepth * 2.0 + WallThickness, 0, 0));
+                ElementHolder sweepPath = this.BM_APP.CreateLineElement(DPoint3d.Zero, DPoint3d.FromXYZ(SocketDepth * 2.0 + WallThickness, 0, 0));
                 ElementHolder outerBody = PublicMethod.solid_sweepbodywire(Flange_surface(ratio), sweepPath);
 
                 ElementHolder innerBody = PublicMethod.solid_sweepbodywire(Flange_surface(1), sweepPath);

@@ -217,7 +217,7 @@ namespace JallaVex
             elements1[7] = element8;
 
             //Body
-            ElementHolder line1 = BM_APP.CreateLineElement(DPoint3d.FromXYZ(0, 0, 0), DPoint3d.FromXYZ(h, 0, 0));
+            ElementHolder line1 = BM_APP.CreateLineElement(DPoint3d.Zero, DPoint3d.FromXYZ(h, 0, 0));
             ElementHolder flangeBodyProfile = BM_APP.CreateComplexShapeElement(elements1, 2);
             ElementHolder flangeBody = MELSANOR_ZYJC_CLR.PublicMethod.solid_sweepbodywire(flangeBodyProfile, line1);
 
@@ -228,7 +228,7 @@ namespace JallaVex
             List<ElementHolder> elements0 = new List<ElementHolder>();
 
             //Exterior
-            SolidCylinder solidCylinder0 = new SolidCylinder(OD, OD, h, 0, DPoint3d.FromXYZ(0, 0, 0), DVector3d.FromXYZ(1, 0, 0));
+            SolidCylinder solidCylinder0 = new SolidCylinder(OD, OD, h, 0, DPoint3d.Zero, DVector3d.FromXYZ(1, 0, 0));
             List<ElementHolder> solidCylinder_element0 = solidCylinder0.Create3DElements();
             ElementHolder newElement0 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(Flange_body(1, A, A1, B, B1, h), solidCylinder_element0[0]);
 

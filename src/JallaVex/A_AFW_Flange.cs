@@ -61,10 +61,10 @@ namespace JallaVex
             elements.AddRange(Z);
             elements = BM_APP.TranslateElement(elements, DMatrix3d.Rotation(DVector3d.FromXYZ(0, 1, 0), Bentley.GeometryNET.Angle.FromDegrees(180)), DPoint3d.FromXYZ(FlangeThickness, 0, 0));
             elements = BM_APP.TranslateElement(elements, DVector3d.FromXYZ(1, 0, 0), DPoint3d.FromXYZ(-(MainLegLength + BendRadius * 0.41), -((RunLegLength - BendRadius * 0.41) * 0.88 + 0.41 * BendRadius), 0));
-            elements = BM_APP.TranslateElement(elements, DMatrix3d.Rotation(DVector3d.FromXYZ(0, 0, 1), Bentley.GeometryNET.Angle.FromDegrees(-90)), DPoint3d.FromXYZ(0, 0, 0));
-            elements = BM_APP.TranslateElement(elements, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Bentley.GeometryNET.Angle.FromDegrees(90)), DPoint3d.FromXYZ(0, 0, 0));
-            elements = BM_APP.TranslateElement(elements, DMatrix3d.Rotation(DVector3d.FromXYZ(0, 1, 0), Bentley.GeometryNET.Angle.FromDegrees(180)), DPoint3d.FromXYZ(0, 0, 0));
-            elements = BM_APP.TranslateElement(elements, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Bentley.GeometryNET.Angle.FromDegrees(-90)), DPoint3d.FromXYZ(0, 0, 0));
+            elements = BM_APP.TranslateElement(elements, DMatrix3d.Rotation(DVector3d.FromXYZ(0, 0, 1), Bentley.GeometryNET.Angle.FromDegrees(-90)), DPoint3d.Zero);
+            elements = BM_APP.TranslateElement(elements, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Bentley.GeometryNET.Angle.FromDegrees(90)), DPoint3d.Zero);
+            elements = BM_APP.TranslateElement(elements, DMatrix3d.Rotation(DVector3d.FromXYZ(0, 1, 0), Bentley.GeometryNET.Angle.FromDegrees(180)), DPoint3d.Zero);
+            elements = BM_APP.TranslateElement(elements, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Bentley.GeometryNET.Angle.FromDegrees(-90)), DPoint3d.Zero);
             elements.AddRange(Create_CenterLines());
             // Set the graphical variants on the cylinders.
             BaseGeometry.SetSymbologyForElementTypes(elements, 0, -1, BMSymbolBasisType.Legacy, _bmECObject);
@@ -130,7 +130,7 @@ namespace JallaVex
             DPoint3d[] PP = new DPoint3d[2];
             DPoint3d[] MM = new DPoint3d[3];
             DPoint3d[] NN = new DPoint3d[2];
-            PP[0] = new DPoint3d(0, 0, 0);
+            PP[0] = DPoint3d.Zero;
             PP[1] = new DPoint3d(-(MainLegLength - FlangeThickness) + BendRadius * 0.41 * (aa - 1), 0, 0);
             ElementHolder pipe1 = BM_APP.CreateLineElement(PP[0], PP[1]);
             MM[0] = new DPoint3d(-(MainLegLength - FlangeThickness) + BendRadius * 0.41 * (aa - 1), BendRadius * 0.41 * aa, 0);
@@ -143,7 +143,7 @@ namespace JallaVex
             QQ[0] = pipe1;
             QQ[1] = pipe2;
             QQ[2] = pipe3;
-            ElementHolder hh = BM_APP.CreateEllipseElement(DPoint3d.FromXYZ(0, 0, 0), (BendRadius * 0.41) * aa, (BendRadius * 0.41) * aa, DMatrix3d.Rotation(DVector3d.FromXYZ(0, 1, 0), Bentley.GeometryNET.Angle.FromDegrees(90)), 1);
+            ElementHolder hh = BM_APP.CreateEllipseElement(DPoint3d.Zero, (BendRadius * 0.41) * aa, (BendRadius * 0.41) * aa, DMatrix3d.Rotation(DVector3d.FromXYZ(0, 1, 0), Bentley.GeometryNET.Angle.FromDegrees(90)), 1);
             ElementHolder kk = BM_APP.CreateEllipseElement(DPoint3d.FromXYZ(-(MainLegLength - FlangeThickness) + BendRadius * 0.41 * (aa - 1), 0, 0), (BendRadius * 0.41) * aa, (BendRadius * 0.41) * aa, DMatrix3d.Rotation(DVector3d.FromXYZ(0, 1, 0), Bentley.GeometryNET.Angle.FromDegrees(90)), 1);
             ElementHolder hh1 = BM_APP.CreateEllipseElement(DPoint3d.FromXYZ(-(MainLegLength - FlangeThickness) + BendRadius * 0.41 * (aa - 1) - BendRadius * 0.41 * aa, BendRadius * 0.41 * aa, 0), (BendRadius * 0.41) * aa, (BendRadius * 0.41) * aa, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Bentley.GeometryNET.Angle.FromDegrees(90)), 1);
             ElementHolder ph1 = PublicMethod.solid_sweepbodywire(hh, QQ[0]);
@@ -152,18 +152,18 @@ namespace JallaVex
 
             //添加管配件
             //添加直管1
-            SolidCylinder pipe4 = new SolidCylinder(BendRadius * 0.82 * aa, BendRadius * 1.05 * aa, (RunLegLength - (BendRadius * 0.410)) * 0.05, 0, DPoint3d.FromXYZ(0, 0, 0), DVector3d.FromXYZ(1, 0, 0));
+            SolidCylinder pipe4 = new SolidCylinder(BendRadius * 0.82 * aa, BendRadius * 1.05 * aa, (RunLegLength - (BendRadius * 0.410)) * 0.05, 0, DPoint3d.Zero, DVector3d.FromXYZ(1, 0, 0));
             List<ElementHolder> lst1 = pipe4.Create3DElements();
             lst1 = BM_APP.TranslateElement(lst1, DMatrix3d.Rotation(DVector3d.FromXYZ(0, 0, 1), Bentley.GeometryNET.Angle.FromDegrees(90)), DPoint3d.FromXYZ(-(MainLegLength - FlangeThickness + BendRadius * 0.41), BendRadius * 0.41 + (RunLegLength - (BendRadius * 0.410)) * 0.2, 0));
             //添加垫圈
             SolidCylinder pipe5 = new SolidCylinder(BendRadius * 1.05 * aa, BendRadius * 1.05 * aa, (RunLegLength - (BendRadius * 0.410)) * 0.15, 0, DPoint3d.FromXYZ(-(MainLegLength - FlangeThickness + BendRadius * 0.41), BendRadius * 0.41 + (RunLegLength - (BendRadius * 0.410)) * 0.25, 0), DVector3d.FromXYZ(0, 1, 0));
-            SolidCylinder pipe6 = new SolidCylinder(BendRadius * 1.05 * aa, BendRadius * 1.01 * aa, (RunLegLength - (BendRadius * 0.410)) * 0.03, 0, DPoint3d.FromXYZ(0, 0, 0), DVector3d.FromXYZ(1, 0, 0));
+            SolidCylinder pipe6 = new SolidCylinder(BendRadius * 1.05 * aa, BendRadius * 1.01 * aa, (RunLegLength - (BendRadius * 0.410)) * 0.03, 0, DPoint3d.Zero, DVector3d.FromXYZ(1, 0, 0));
             List<ElementHolder> lst2 = pipe6.Create3DElements();
             lst2 = BM_APP.TranslateElement(lst2, DMatrix3d.Rotation(DVector3d.FromXYZ(0, 0, 1), Bentley.GeometryNET.Angle.FromDegrees(90)), DPoint3d.FromXYZ(-(MainLegLength - FlangeThickness + BendRadius * 0.41), BendRadius * 0.41 + (RunLegLength - (BendRadius * 0.410)) * 0.4, 0));
             //添加弯管2
             SolidCylinder pipe7 = new SolidCylinder(BendRadius * aa, BendRadius * aa, (RunLegLength - (BendRadius * 0.410)) * 0.35, 0, DPoint3d.FromXYZ(-(MainLegLength - FlangeThickness + BendRadius * 0.41), BendRadius * 0.41 + (RunLegLength - (BendRadius * 0.410)) * 0.43, 0), DVector3d.FromXYZ(0, 1, 0));
             //添加分支管
-            SolidCylinder pipe8 = new SolidCylinder(BendRadius * aa, StudDiameter * aa, (RunLegLength - (BendRadius * 0.410)) * 0.1, 0, DPoint3d.FromXYZ(0, 0, 0), DVector3d.FromXYZ(1, 0, 0));
+            SolidCylinder pipe8 = new SolidCylinder(BendRadius * aa, StudDiameter * aa, (RunLegLength - (BendRadius * 0.410)) * 0.1, 0, DPoint3d.Zero, DVector3d.FromXYZ(1, 0, 0));
             List<ElementHolder> lst3 = pipe8.Create3DElements();
             lst3 = BM_APP.TranslateElement(lst3, DMatrix3d.Rotation(DVector3d.FromXYZ(0, 0, 1), Bentley.GeometryNET.Angle.FromDegrees(90)), DPoint3d.FromXYZ(-(MainLegLength - FlangeThickness + BendRadius * 0.41), BendRadius * 0.41 + (RunLegLength - (BendRadius * 0.410)) * 0.78, 0));
 
@@ -195,7 +195,7 @@ namespace JallaVex
             DPoint3d[] PP = new DPoint3d[2];
             DPoint3d[] MM = new DPoint3d[3];
             DPoint3d[] NN = new DPoint3d[2];
-            PP[0] = new DPoint3d(0, 0, 0);
+            PP[0] = DPoint3d.Zero;
             PP[1] = new DPoint3d(-(MainLegLength - FlangeThickness), 0, 0);
             ElementHolder pipe1 = BM_APP.CreateLineElement(PP[0], PP[1]);
             MM[0] = new DPoint3d(-(MainLegLength - FlangeThickness), BendRadius * 0.41, 0);
@@ -208,7 +208,7 @@ namespace JallaVex
             QQ[0] = pipe1;
             QQ[1] = pipe2;
             QQ[2] = pipe3;
-            ElementHolder hh = BM_APP.CreateEllipseElement(DPoint3d.FromXYZ(0, 0, 0), OutsideDiameter * 0.5, OutsideDiameter * 0.5, DMatrix3d.Rotation(DVector3d.FromXYZ(0, 1, 0), Bentley.GeometryNET.Angle.FromDegrees(90)), 1);
+            ElementHolder hh = BM_APP.CreateEllipseElement(DPoint3d.Zero, OutsideDiameter * 0.5, OutsideDiameter * 0.5, DMatrix3d.Rotation(DVector3d.FromXYZ(0, 1, 0), Bentley.GeometryNET.Angle.FromDegrees(90)), 1);
             ElementHolder kk = BM_APP.CreateEllipseElement(DPoint3d.FromXYZ(-(MainLegLength - FlangeThickness), 0, 0), OutsideDiameter * 0.5, OutsideDiameter * 0.5, DMatrix3d.Rotation(DVector3d.FromXYZ(0, 1, 0), Bentley.GeometryNET.Angle.FromDegrees(90)), 1);
             ElementHolder hh1 = BM_APP.CreateEllipseElement(DPoint3d.FromXYZ(-(MainLegLength - FlangeThickness + BendRadius * 0.41), BendRadius * 0.41, 0), OutsideDiameter * 0.5, OutsideDiameter * 0.5, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Bentley.GeometryNET.Angle.FromDegrees(90)), 1);
             ElementHolder ph1 = PublicMethod.solid_sweepbodywire(hh, QQ[0]);

@@ -85,8 +85,8 @@ namespace JallaVex
         {
             List<ElementHolder> elements_sub = new List<ElementHolder>();
             //定义基准体和内孔
-            SolidCylinder SolidF11 = new SolidCylinder(HubDiameter, HubDiameter, FlangeHeight, 0, DPoint3d.FromXYZ(0, 0, 0), DVector3d.FromXYZ(-1, 0, 0));
-            SolidCylinder SolidF12 = new SolidCylinder(OD, OD, FlangeHeight, 0, DPoint3d.FromXYZ(0, 0, 0), DVector3d.FromXYZ(-1, 0, 0));
+            SolidCylinder SolidF11 = new SolidCylinder(HubDiameter, HubDiameter, FlangeHeight, 0, DPoint3d.Zero, DVector3d.FromXYZ(-1, 0, 0));
+            SolidCylinder SolidF12 = new SolidCylinder(OD, OD, FlangeHeight, 0, DPoint3d.Zero, DVector3d.FromXYZ(-1, 0, 0));
             List<ElementHolder> eles1 = SolidF11.Create3DElements();
             List<ElementHolder> eles2 = SolidF12.Create3DElements();
             ElementHolder elements1 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(eles1[0], eles2[0]);
@@ -102,45 +102,45 @@ namespace JallaVex
 
 
             List<ElementHolder> eles_copy2 = SolidF13.Create3DElements();
-            eles_copy2 = app.TranslateElement(eles_copy2, DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(45)), DPoint3d.FromXYZ(0, 0, 0));
+            eles_copy2 = app.TranslateElement(eles_copy2, DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(45)), DPoint3d.Zero);
             ElementHolder elements3 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(elements2, eles_copy2[0]);//八个小圆的第二个
 
 
             List<ElementHolder> eles_copy3 = SolidF13.Create3DElements();
-            eles_copy3 = app.TranslateElement(eles_copy3, DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(90)), DPoint3d.FromXYZ(0, 0, 0));
+            eles_copy3 = app.TranslateElement(eles_copy3, DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(90)), DPoint3d.Zero);
             ElementHolder elements4 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(elements3, eles_copy3[0]);//八个小圆的第三个
 
 
             List<ElementHolder> eles_copy4 = SolidF13.Create3DElements();
-            eles_copy4 = app.TranslateElement(eles_copy4, DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(135)), DPoint3d.FromXYZ(0, 0, 0));
+            eles_copy4 = app.TranslateElement(eles_copy4, DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(135)), DPoint3d.Zero);
             ElementHolder elements5 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(elements4, eles_copy4[0]);//八个小圆的第四个
 
 
             List<ElementHolder> eles_copy5 = SolidF13.Create3DElements();
-            eles_copy5 = app.TranslateElement(eles_copy5, DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(180)), DPoint3d.FromXYZ(0, 0, 0));
+            eles_copy5 = app.TranslateElement(eles_copy5, DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(180)), DPoint3d.Zero);
             ElementHolder elements6 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(elements5, eles_copy5[0]);//八个小圆的第五个
 
 
 
             List<ElementHolder> eles_copy6 = SolidF13.Create3DElements();
-            eles_copy6 = app.TranslateElement(eles_copy6, DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(225)), DPoint3d.FromXYZ(0, 0, 0));
+            eles_copy6 = app.TranslateElement(eles_copy6, DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(225)), DPoint3d.Zero);
             ElementHolder elements7 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(elements6, eles_copy6[0]);//八个小圆的第六个
 
 
 
 
             List<ElementHolder> eles_copy7 = SolidF13.Create3DElements();
-            eles_copy7 = app.TranslateElement(eles_copy7, DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(270)), DPoint3d.FromXYZ(0, 0, 0));
+            eles_copy7 = app.TranslateElement(eles_copy7, DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(270)), DPoint3d.Zero);
             ElementHolder elements8 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(elements7, eles_copy7[0]);//八个小圆的第七个
 
 
             List<ElementHolder> eles_copy8 = SolidF13.Create3DElements();
-            eles_copy8 = app.TranslateElement(eles_copy8, DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(315)), DPoint3d.FromXYZ(0, 0, 0));
+            eles_copy8 = app.TranslateElement(eles_copy8, DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(315)), DPoint3d.Zero);
             ElementHolder elements9 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(elements8, eles_copy8[0]);//八个小圆的第八个
 
 
             List<ElementHolder> eles_copy9 = SolidF13.Create3DElements();
-            eles_copy9 = app.TranslateElement(eles_copy9, DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(360)), DPoint3d.FromXYZ(0, 0, 0));
+            eles_copy9 = app.TranslateElement(eles_copy9, DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(360)), DPoint3d.Zero);
             ElementHolder elements10 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(elements9, eles_copy9[0]);//八个小圆的第九个
             elements_sub.Add(elements10);
             #endregion
@@ -157,44 +157,44 @@ namespace JallaVex
             ElementHolder solid2 = create_prism_solid(PrismLength, PrismHeight, 6, DPoint3d.FromXYZ(-FlangeHeight, 0.27 * HubDiameter, 0.27 * HubDiameter), DVector3d.FromXYZ(-1, 0, 0));
             List<ElementHolder> eles5 = SolidF131.Create3DElements();//不用创建了，倒一遍就行
             ElementHolder elements12 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(solid2, eles5[0]);//肋尖第二个肋
-            List<ElementHolder> elements12_copy = app.TranslateElement(new List<ElementHolder>() { elements12 }, DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(45)), DPoint3d.FromXYZ(0, 0, 0));
+            List<ElementHolder> elements12_copy = app.TranslateElement(new List<ElementHolder>() { elements12 }, DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(45)), DPoint3d.Zero);
             elements_sub.AddRange(elements12_copy);
 
 
             ElementHolder solid3 = create_prism_solid(PrismLength, PrismHeight, 6, DPoint3d.FromXYZ(-FlangeHeight, 0.27 * HubDiameter, 0.27 * HubDiameter), DVector3d.FromXYZ(-1, 0, 0));
             List<ElementHolder> eles6 = SolidF131.Create3DElements();//不用创建了，倒一遍就行
             ElementHolder elements13 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(solid3, eles6[0]);//肋尖第三个肋
-            List<ElementHolder> elements13_copy = app.TranslateElement(new List<ElementHolder>() { elements13 }, DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(90)), DPoint3d.FromXYZ(0, 0, 0));
+            List<ElementHolder> elements13_copy = app.TranslateElement(new List<ElementHolder>() { elements13 }, DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(90)), DPoint3d.Zero);
             elements_sub.AddRange(elements13_copy);
 
             ElementHolder solid4 = create_prism_solid(PrismLength, PrismHeight, 6, DPoint3d.FromXYZ(-FlangeHeight, 0.27 * HubDiameter, 0.27 * HubDiameter), DVector3d.FromXYZ(-1, 0, 0));
             List<ElementHolder> eles7 = SolidF131.Create3DElements();
             ElementHolder elements14 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(solid4, eles7[0]);//肋尖第四个
-            List<ElementHolder> elements14_copy = app.TranslateElement(new List<ElementHolder>() { elements14 }, DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(135)), DPoint3d.FromXYZ(0, 0, 0));
+            List<ElementHolder> elements14_copy = app.TranslateElement(new List<ElementHolder>() { elements14 }, DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(135)), DPoint3d.Zero);
             elements_sub.AddRange(elements14_copy);
 
             ElementHolder solid5 = create_prism_solid(PrismLength, PrismHeight, 6, DPoint3d.FromXYZ(-FlangeHeight, 0.27 * HubDiameter, 0.27 * HubDiameter), DVector3d.FromXYZ(-1, 0, 0));
             List<ElementHolder> eles8 = SolidF131.Create3DElements();
             ElementHolder elements15 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(solid5, eles8[0]);
-            List<ElementHolder> elements15_copy = app.TranslateElement(new List<ElementHolder>() { elements15 }, DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(180)), DPoint3d.FromXYZ(0, 0, 0));
+            List<ElementHolder> elements15_copy = app.TranslateElement(new List<ElementHolder>() { elements15 }, DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(180)), DPoint3d.Zero);
             elements_sub.AddRange(elements15_copy);
 
             ElementHolder solid6 = create_prism_solid(PrismLength, PrismHeight, 6, DPoint3d.FromXYZ(-FlangeHeight, 0.27 * HubDiameter, 0.27 * HubDiameter), DVector3d.FromXYZ(-1, 0, 0));
             List<ElementHolder> eles9 = SolidF131.Create3DElements();
             ElementHolder elements16 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(solid6, eles9[0]);
-            List<ElementHolder> elements16_copy = app.TranslateElement(new List<ElementHolder>() { elements16 }, DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(225)), DPoint3d.FromXYZ(0, 0, 0));
+            List<ElementHolder> elements16_copy = app.TranslateElement(new List<ElementHolder>() { elements16 }, DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(225)), DPoint3d.Zero);
             elements_sub.AddRange(elements16_copy);
 
             ElementHolder solid7 = create_prism_solid(PrismLength, PrismHeight, 6, DPoint3d.FromXYZ(-FlangeHeight, 0.27 * HubDiameter, 0.27 * HubDiameter), DVector3d.FromXYZ(-1, 0, 0));
             List<ElementHolder> eles10 = SolidF131.Create3DElements();
             ElementHolder elements17 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(solid7, eles10[0]);
-            List<ElementHolder> elements17_copy = app.TranslateElement(new List<ElementHolder>() { elements17 }, DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(270)), DPoint3d.FromXYZ(0, 0, 0));
+            List<ElementHolder> elements17_copy = app.TranslateElement(new List<ElementHolder>() { elements17 }, DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(270)), DPoint3d.Zero);
             elements_sub.AddRange(elements17_copy);
 
             ElementHolder solid8 = create_prism_solid(PrismLength, PrismHeight, 6, DPoint3d.FromXYZ(-FlangeHeight, 0.27 * HubDiameter, 0.27 * HubDiameter), DVector3d.FromXYZ(-1, 0, 0));
             List<ElementHolder> eles11 = SolidF131.Create3DElements();
             ElementHolder elements18 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(solid8, eles11[0]);
-            List<ElementHolder> elements18_copy = app.TranslateElement(new List<ElementHolder>() { elements18 }, DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(315)), DPoint3d.FromXYZ(0, 0, 0));
+            List<ElementHolder> elements18_copy = app.TranslateElement(new List<ElementHolder>() { elements18 }, DMatrix3d.Rotation(DVector3d.FromXYZ(-1, 0, 0), Angle.FromDegrees(315)), DPoint3d.Zero);
             elements_sub.AddRange(elements18_copy);
 
             #endregion
@@ -241,53 +241,53 @@ namespace JallaVex
 
 
             List<ElementHolder> eles_copy2 = SolidF13.Create3DElements();
-            eles_copy2 = app.TranslateElement(eles_copy2, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(45)), DPoint3d.FromXYZ(0, 0, 0));
+            eles_copy2 = app.TranslateElement(eles_copy2, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(45)), DPoint3d.Zero);
             ElementHolder elements3 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(elements2, eles_copy2[0]);//八个小圆的第二个
 
 
             List<ElementHolder> eles_copy3 = SolidF13.Create3DElements();
-            eles_copy3 = app.TranslateElement(eles_copy3, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(90)), DPoint3d.FromXYZ(0, 0, 0));
+            eles_copy3 = app.TranslateElement(eles_copy3, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(90)), DPoint3d.Zero);
             ElementHolder elements4 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(elements3, eles_copy3[0]);//八个小圆的第三个
 
 
             List<ElementHolder> eles_copy4 = SolidF13.Create3DElements();
-            eles_copy4 = app.TranslateElement(eles_copy4, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(135)), DPoint3d.FromXYZ(0, 0, 0));
+            eles_copy4 = app.TranslateElement(eles_copy4, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(135)), DPoint3d.Zero);
             ElementHolder elements5 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(elements4, eles_copy4[0]);//八个小圆的第四个
 
 
             List<ElementHolder> eles_copy5 = SolidF13.Create3DElements();
-            eles_copy5 = app.TranslateElement(eles_copy5, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(180)), DPoint3d.FromXYZ(0, 0, 0));
+            eles_copy5 = app.TranslateElement(eles_copy5, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(180)), DPoint3d.Zero);
             ElementHolder elements6 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(elements5, eles_copy5[0]);//八个小圆的第五个
 
 
 
             List<ElementHolder> eles_copy6 = SolidF13.Create3DElements();
-            eles_copy6 = app.TranslateElement(eles_copy6, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(225)), DPoint3d.FromXYZ(0, 0, 0));
+            eles_copy6 = app.TranslateElement(eles_copy6, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(225)), DPoint3d.Zero);
             ElementHolder elements7 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(elements6, eles_copy6[0]);//八个小圆的第六个
 
 
 
 
             List<ElementHolder> eles_copy7 = SolidF13.Create3DElements();
-            eles_copy7 = app.TranslateElement(eles_copy7, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(270)), DPoint3d.FromXYZ(0, 0, 0));
+            eles_copy7 = app.TranslateElement(eles_copy7, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(270)), DPoint3d.Zero);
             ElementHolder elements8 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(elements7, eles_copy7[0]);//八个小圆的第七个
 
 
             List<ElementHolder> eles_copy8 = SolidF13.Create3DElements();
-            eles_copy8 = app.TranslateElement(eles_copy8, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(315)), DPoint3d.FromXYZ(0, 0, 0));
+            eles_copy8 = app.TranslateElement(eles_copy8, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(315)), DPoint3d.Zero);
             ElementHolder elements9 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(elements8, eles_copy8[0]);//八个小圆的第八个
 
 
             List<ElementHolder> eles_copy9 = SolidF13.Create3DElements();
-            eles_copy9 = app.TranslateElement(eles_copy9, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(360)), DPoint3d.FromXYZ(0, 0, 0));
+            eles_copy9 = app.TranslateElement(eles_copy9, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(360)), DPoint3d.Zero);
             ElementHolder elements10 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(elements9, eles_copy9[0]);//八个小圆的第九个
             elements_add.Add(elements10);
 
 
             #endregion
             #region 连接2a段
-            SolidCylinder SolidAdd7 = new SolidCylinder(1.5 * OD, 1.5 * OD, 2 * WallThickness, 0, DPoint3d.FromXYZ(0, 0, 0), DVector3d.FromXYZ(1, 0, 0));//生成一个长为2a的圆柱体
-            SolidCylinder SolidAdd8 = new SolidCylinder(OD, OD, 2 * WallThickness, 0, DPoint3d.FromXYZ(0, 0, 0), DVector3d.FromXYZ(1, 0, 0));//生成一个长为2a的圆柱体
+            SolidCylinder SolidAdd7 = new SolidCylinder(1.5 * OD, 1.5 * OD, 2 * WallThickness, 0, DPoint3d.Zero, DVector3d.FromXYZ(1, 0, 0));//生成一个长为2a的圆柱体
+            SolidCylinder SolidAdd8 = new SolidCylinder(OD, OD, 2 * WallThickness, 0, DPoint3d.Zero, DVector3d.FromXYZ(1, 0, 0));//生成一个长为2a的圆柱体
             List<ElementHolder> addlist8 = SolidAdd7.Create3DElements();
             List<ElementHolder> addlist9 = SolidAdd8.Create3DElements();
             ElementHolder addsolid5 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(addlist8[0], addlist9[0]);
@@ -308,9 +308,9 @@ namespace JallaVex
             ElementHolder solidt2 = create_prism_solid(PrismLength, PrismHeight, 6, DPoint3d.FromXYZ(FlangeHeight + 2 * WallThickness, 0.27 * HubDiameter, 0.27 * HubDiameter), DVector3d.FromXYZ(1, 0, 0));
             List<ElementHolder> eles_add1 = SolidF14.Create3DElements();
             List<ElementHolder> eles_add2 = SolidF15.Create3DElements();
-            List<ElementHolder> elements_add1_copy = app.TranslateElement(new List<ElementHolder>() { solidt2 }, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(45)), DPoint3d.FromXYZ(0, 0, 0));
-            eles_add1 = app.TranslateElement(eles_add1, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(45)), DPoint3d.FromXYZ(0, 0, 0));
-            eles_add2 = app.TranslateElement(eles_add2, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(45)), DPoint3d.FromXYZ(0, 0, 0));
+            List<ElementHolder> elements_add1_copy = app.TranslateElement(new List<ElementHolder>() { solidt2 }, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(45)), DPoint3d.Zero);
+            eles_add1 = app.TranslateElement(eles_add1, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(45)), DPoint3d.Zero);
+            eles_add2 = app.TranslateElement(eles_add2, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(45)), DPoint3d.Zero);
             elements_add2.AddRange(elements_add1_copy);
             elements_add2.AddRange(eles_add1);
             elements_add2.AddRange(eles_add2);
@@ -320,9 +320,9 @@ namespace JallaVex
             ElementHolder solidt3 = create_prism_solid(PrismLength, PrismHeight, 6, DPoint3d.FromXYZ(FlangeHeight + 2 * WallThickness, 0.27 * HubDiameter, 0.27 * HubDiameter), DVector3d.FromXYZ(1, 0, 0));
             List<ElementHolder> eles_add3 = SolidF14.Create3DElements();
             List<ElementHolder> eles_add4 = SolidF15.Create3DElements();
-            List<ElementHolder> elements_add2_copy = app.TranslateElement(new List<ElementHolder>() { solidt3 }, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(90)), DPoint3d.FromXYZ(0, 0, 0));
-            eles_add3 = app.TranslateElement(eles_add3, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(90)), DPoint3d.FromXYZ(0, 0, 0));
-            eles_add4 = app.TranslateElement(eles_add4, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(90)), DPoint3d.FromXYZ(0, 0, 0));
+            List<ElementHolder> elements_add2_copy = app.TranslateElement(new List<ElementHolder>() { solidt3 }, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(90)), DPoint3d.Zero);
+            eles_add3 = app.TranslateElement(eles_add3, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(90)), DPoint3d.Zero);
+            eles_add4 = app.TranslateElement(eles_add4, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(90)), DPoint3d.Zero);
             elements_add3.AddRange(elements_add2_copy);
             elements_add3.AddRange(eles_add3);
             elements_add3.AddRange(eles_add4);
@@ -332,9 +332,9 @@ namespace JallaVex
             ElementHolder solidt4 = create_prism_solid(PrismLength, PrismHeight, 6, DPoint3d.FromXYZ(FlangeHeight + 2 * WallThickness, 0.27 * HubDiameter, 0.27 * HubDiameter), DVector3d.FromXYZ(1, 0, 0));
             List<ElementHolder> eles_add5 = SolidF14.Create3DElements();
             List<ElementHolder> eles_add6 = SolidF15.Create3DElements();
-            List<ElementHolder> elements_add4_copy = app.TranslateElement(new List<ElementHolder>() { solidt4 }, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(135)), DPoint3d.FromXYZ(0, 0, 0));
-            eles_add5 = app.TranslateElement(eles_add5, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(135)), DPoint3d.FromXYZ(0, 0, 0));
-            eles_add6 = app.TranslateElement(eles_add6, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(135)), DPoint3d.FromXYZ(0, 0, 0));
+            List<ElementHolder> elements_add4_copy = app.TranslateElement(new List<ElementHolder>() { solidt4 }, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(135)), DPoint3d.Zero);
+            eles_add5 = app.TranslateElement(eles_add5, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(135)), DPoint3d.Zero);
+            eles_add6 = app.TranslateElement(eles_add6, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(135)), DPoint3d.Zero);
             elements_add4.AddRange(elements_add4_copy);
             elements_add4.AddRange(eles_add5);
             elements_add4.AddRange(eles_add6);
@@ -345,9 +345,9 @@ namespace JallaVex
             ElementHolder solidt5 = create_prism_solid(PrismLength, PrismHeight, 6, DPoint3d.FromXYZ(FlangeHeight + 2 * WallThickness, 0.27 * HubDiameter, 0.27 * HubDiameter), DVector3d.FromXYZ(1, 0, 0));
             List<ElementHolder> eles_add7 = SolidF14.Create3DElements();
             List<ElementHolder> eles_add8 = SolidF15.Create3DElements();
-            List<ElementHolder> elements_add5_copy = app.TranslateElement(new List<ElementHolder>() { solidt5 }, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(180)), DPoint3d.FromXYZ(0, 0, 0));
-            eles_add7 = app.TranslateElement(eles_add7, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(180)), DPoint3d.FromXYZ(0, 0, 0));
-            eles_add8 = app.TranslateElement(eles_add8, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(180)), DPoint3d.FromXYZ(0, 0, 0));
+            List<ElementHolder> elements_add5_copy = app.TranslateElement(new List<ElementHolder>() { solidt5 }, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(180)), DPoint3d.Zero);
+            eles_add7 = app.TranslateElement(eles_add7, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(180)), DPoint3d.Zero);
+            eles_add8 = app.TranslateElement(eles_add8, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(180)), DPoint3d.Zero);
             elements_add5.AddRange(elements_add5_copy);
             elements_add5.AddRange(eles_add7);
             elements_add5.AddRange(eles_add8);
@@ -357,9 +357,9 @@ namespace JallaVex
             ElementHolder solidt6 = create_prism_solid(PrismLength, PrismHeight, 6, DPoint3d.FromXYZ(FlangeHeight + 2 * WallThickness, 0.27 * HubDiameter, 0.27 * HubDiameter), DVector3d.FromXYZ(1, 0, 0));
             List<ElementHolder> eles_add9 = SolidF14.Create3DElements();
             List<ElementHolder> eles_add10 = SolidF15.Create3DElements();
-            List<ElementHolder> elements_add6_copy = app.TranslateElement(new List<ElementHolder>() { solidt6 }, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(225)), DPoint3d.FromXYZ(0, 0, 0));
-            eles_add9 = app.TranslateElement(eles_add9, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(225)), DPoint3d.FromXYZ(0, 0, 0));
-            eles_add10 = app.TranslateElement(eles_add10, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(225)), DPoint3d.FromXYZ(0, 0, 0));
+            List<ElementHolder> elements_add6_copy = app.TranslateElement(new List<ElementHolder>() { solidt6 }, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(225)), DPoint3d.Zero);
+            eles_add9 = app.TranslateElement(eles_add9, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(225)), DPoint3d.Zero);
+            eles_add10 = app.TranslateElement(eles_add10, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(225)), DPoint3d.Zero);
             elements_add6.AddRange(elements_add6_copy);
             elements_add6.AddRange(eles_add9);
             elements_add6.AddRange(eles_add10);
@@ -370,9 +370,9 @@ namespace JallaVex
             ElementHolder solidt7 = create_prism_solid(PrismLength, PrismHeight, 6, DPoint3d.FromXYZ(FlangeHeight + 2 * WallThickness, 0.27 * HubDiameter, 0.27 * HubDiameter), DVector3d.FromXYZ(1, 0, 0));
             List<ElementHolder> eles_add11 = SolidF14.Create3DElements();
             List<ElementHolder> eles_add12 = SolidF15.Create3DElements();
-            List<ElementHolder> elements_add7_copy = app.TranslateElement(new List<ElementHolder>() { solidt7 }, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(270)), DPoint3d.FromXYZ(0, 0, 0));
-            eles_add11 = app.TranslateElement(eles_add11, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(270)), DPoint3d.FromXYZ(0, 0, 0));
-            eles_add12 = app.TranslateElement(eles_add12, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(270)), DPoint3d.FromXYZ(0, 0, 0));
+            List<ElementHolder> elements_add7_copy = app.TranslateElement(new List<ElementHolder>() { solidt7 }, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(270)), DPoint3d.Zero);
+            eles_add11 = app.TranslateElement(eles_add11, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(270)), DPoint3d.Zero);
+            eles_add12 = app.TranslateElement(eles_add12, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(270)), DPoint3d.Zero);
             elements_add7.AddRange(elements_add7_copy);
             elements_add7.AddRange(eles_add11);
             elements_add7.AddRange(eles_add12);
@@ -383,9 +383,9 @@ namespace JallaVex
             ElementHolder solidt8 = create_prism_solid(PrismLength, PrismHeight, 6, DPoint3d.FromXYZ(FlangeHeight + 2 * WallThickness, 0.27 * HubDiameter, 0.27 * HubDiameter), DVector3d.FromXYZ(1, 0, 0));
             List<ElementHolder> eles_add13 = SolidF14.Create3DElements();
             List<ElementHolder> eles_add14 = SolidF15.Create3DElements();
-            List<ElementHolder> elements_add8_copy = app.TranslateElement(new List<ElementHolder>() { solidt8 }, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(315)), DPoint3d.FromXYZ(0, 0, 0));
-            eles_add13 = app.TranslateElement(eles_add13, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(315)), DPoint3d.FromXYZ(0, 0, 0));
-            eles_add14 = app.TranslateElement(eles_add14, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(315)), DPoint3d.FromXYZ(0, 0, 0));
+            List<ElementHolder> elements_add8_copy = app.TranslateElement(new List<ElementHolder>() { solidt8 }, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(315)), DPoint3d.Zero);
+            eles_add13 = app.TranslateElement(eles_add13, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(315)), DPoint3d.Zero);
+            eles_add14 = app.TranslateElement(eles_add14, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(315)), DPoint3d.Zero);
             elements_add8.AddRange(elements_add8_copy);
             elements_add8.AddRange(eles_add13);
             elements_add8.AddRange(eles_add14);
@@ -406,8 +406,8 @@ namespace JallaVex
             #region 绝热层生成代码
             if (insulationThickness > 0.001)
             {
-                SolidCylinder insulationCylinder = new SolidCylinder(HubDiameter + insulationThickness * 2, HubDiameter + insulationThickness * 2, FlangeHeight + PrismHeight, 0, DPoint3d.FromXYZ(0, 0, 0), DVector3d.FromXYZ(-1, 0, 0));
-                SolidCylinder SolidF13 = new SolidCylinder(OD, OD, FlangeHeight + PrismHeight, 0, DPoint3d.FromXYZ(0, 0, 0), DVector3d.FromXYZ(-1, 0, 0));
+                SolidCylinder insulationCylinder = new SolidCylinder(HubDiameter + insulationThickness * 2, HubDiameter + insulationThickness * 2, FlangeHeight + PrismHeight, 0, DPoint3d.Zero, DVector3d.FromXYZ(-1, 0, 0));
+                SolidCylinder SolidF13 = new SolidCylinder(OD, OD, FlangeHeight + PrismHeight, 0, DPoint3d.Zero, DVector3d.FromXYZ(-1, 0, 0));
                 List<ElementHolder> eles1 = insulationCylinder.Create3DElements();
                 List<ElementHolder> eles2 = SolidF13.Create3DElements();
                 ElementHolder elements = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(eles1[0], eles2[0]);
@@ -420,31 +420,31 @@ namespace JallaVex
                 ElementHolder subtract_S1 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(subtract_F11, eles3[0]);
                 List<ElementHolder> eles3_copy2 = S1.Create3DElements();
 
-                eles3_copy2 = app.TranslateElement(eles3_copy2, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(45)), DPoint3d.FromXYZ(0, 0, 0));
+                eles3_copy2 = app.TranslateElement(eles3_copy2, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(45)), DPoint3d.Zero);
                 ElementHolder subtract_S2 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(subtract_S1, eles3_copy2[0]);
 
                 List<ElementHolder> eles3_copy3 = S1.Create3DElements();
-                eles3_copy3 = app.TranslateElement(eles3_copy3, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(90)), DPoint3d.FromXYZ(0, 0, 0));
+                eles3_copy3 = app.TranslateElement(eles3_copy3, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(90)), DPoint3d.Zero);
                 ElementHolder subtract_S3 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(subtract_S2, eles3_copy3[0]);
 
                 List<ElementHolder> eles3_copy4 = S1.Create3DElements();
-                eles3_copy4 = app.TranslateElement(eles3_copy4, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(135)), DPoint3d.FromXYZ(0, 0, 0));
+                eles3_copy4 = app.TranslateElement(eles3_copy4, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(135)), DPoint3d.Zero);
                 ElementHolder subtract_S4 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(subtract_S3, eles3_copy4[0]);
 
                 List<ElementHolder> eles3_copy5 = S1.Create3DElements();
-                eles3_copy5 = app.TranslateElement(eles3_copy5, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(180)), DPoint3d.FromXYZ(0, 0, 0));
+                eles3_copy5 = app.TranslateElement(eles3_copy5, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(180)), DPoint3d.Zero);
                 ElementHolder subtract_S5 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(subtract_S4, eles3_copy5[0]);
 
                 List<ElementHolder> eles3_copy6 = S1.Create3DElements();
-                eles3_copy6 = app.TranslateElement(eles3_copy6, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(225)), DPoint3d.FromXYZ(0, 0, 0));
+                eles3_copy6 = app.TranslateElement(eles3_copy6, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(225)), DPoint3d.Zero);
                 ElementHolder subtract_S6 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(subtract_S5, eles3_copy6[0]);
 
                 List<ElementHolder> eles3_copy7 = S1.Create3DElements();
-                eles3_copy7 = app.TranslateElement(eles3_copy7, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(270)), DPoint3d.FromXYZ(0, 0, 0));
+                eles3_copy7 = app.TranslateElement(eles3_copy7, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(270)), DPoint3d.Zero);
                 ElementHolder subtract_S7 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(subtract_S6, eles3_copy7[0]);
 
                 List<ElementHolder> eles3_copy8 = S1.Create3DElements();
-                eles3_copy8 = app.TranslateElement(eles3_copy8, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(315)), DPoint3d.FromXYZ(0, 0, 0));
+                eles3_copy8 = app.TranslateElement(eles3_copy8, DMatrix3d.Rotation(DVector3d.FromXYZ(1, 0, 0), Angle.FromDegrees(315)), DPoint3d.Zero);
                 ElementHolder subtract_S8 = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(subtract_S7, eles3_copy8[0]);
                 InsulateEles.Add(subtract_S8);
                 #endregion
@@ -461,8 +461,8 @@ namespace JallaVex
             List<ElementHolder> InsulateEles = new List<ElementHolder>();
             if (insulationThickness > 0.001)
             {
-                SolidCylinder insulationCylinder = new SolidCylinder(HubDiameter + insulationThickness * 2, HubDiameter + insulationThickness * 2, FlangeHeight + PrismHeight + 2 * WallThickness, 0, DPoint3d.FromXYZ(0, 0, 0), DVector3d.FromXYZ(1, 0, 0));
-                SolidCylinder SolidF13 = new SolidCylinder(OD, OD, FlangeHeight + PrismHeight + 2 * WallThickness, 0, DPoint3d.FromXYZ(0, 0, 0), DVector3d.FromXYZ(1, 0, 0));
+                SolidCylinder insulationCylinder = new SolidCylinder(HubDiameter + insulationThickness * 2, HubDiameter + insulationThickness * 2, FlangeHeight + PrismHeight + 2 * WallThickness, 0, DPoint3d.Zero, DVector3d.FromXYZ(1, 0, 0));
+                SolidCylinder SolidF13 = new SolidCylinder(OD, OD, FlangeHeight + PrismHeight + 2 * WallThickness, 0, DPoint3d.Zero, DVector3d.FromXYZ(1, 0, 0));
                 List<ElementHolder> eles1 = insulationCylinder.Create3DElements();
                 List<ElementHolder> eles2 = SolidF13.Create3DElements();
                 ElementHolder elements = MELSANOR_ZYJC_CLR.PublicMethod.solid_subtract(eles1[0], eles2[0]);
