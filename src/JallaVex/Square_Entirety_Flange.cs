@@ -126,18 +126,18 @@ namespace JallaVex
             DPoint3d[] pointList = new DPoint3d[numSides];
 
             //求多边形对应外接圆半径
-            double angle = Math.PI / numSides;
-            double distance = length / (2 * Math.Sin(angle));
+            double halfAngle = Math.PI / numSides;
+            double circumradius = length / (2 * Math.Sin(halfAngle));
 
-            double preciseAngle = 2 * Math.PI / numSides;
-            Angle phi;
-            phi = default(Angle);
-            phi.Radians = preciseAngle / 2.0;
+            double centralAngle = 2 * Math.PI / numSides;
+            Angle vertexAngle;
+            vertexAngle = default(Angle);
+            vertexAngle.Radians = centralAngle / 2.0;
 
             for (int i = 0; i < numSides; i++)
             {
-                phi.Radians += preciseAngle;
-                pointList[i] = Utils.FromCylindrical(distance, phi, height);
+                vertexAngle.Radians += centralAngle;
+                pointList[i] = Utils.FromCylindrical(circumradius, vertexAngle, height);
             }
 
             ElementHolder Solid_New_Shape = app.CreateShapeElement(pointList);
