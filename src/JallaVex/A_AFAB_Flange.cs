@@ -16,7 +16,7 @@ namespace JallaVex
 {
 public class A_AFAB_Flange : Flanges
 {
-static double UorPerMas = Session.Instance.GetActiveDgnModel().GetModelInfo().UorPerMaster;
+static double UorPerMas => Session.Instance.GetActiveDgnModel().GetModelInfo().UorPerMaster;
 public double LENGTH,OD,SleeveRadius,δ,ArcHalfWidth,ShoulderOffset,SocketLength,BodyHeight,EndLength,FlangeWidth,FlangeThickness,HubWidth,HubThickness,HubRadius,WallThickness,LugSize,BoreRadius,OuterRadius,CapHeight,StepOffset,TipHeight, SealRadius,HubDiameter;
 private BMApplication BM_APP;
 private DPoint3d[] line_segment1,concave_arc1,convex_arc1,ptArr,concave_arc2,convex_arc2,line_segment2,semicircle;

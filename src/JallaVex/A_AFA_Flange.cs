@@ -24,7 +24,7 @@ namespace JallaVex
         DPoint3d[] convex_arc2 = new DPoint3d[3];
         DPoint3d[] line_segment2 = new DPoint3d[2];
         DPoint3d[] semicircle = new DPoint3d[3];
-        static double UorPerMas = Session.Instance.GetActiveDgnModel().GetModelInfo().UorPerMaster;
+        static double UorPerMas => Session.Instance.GetActiveDgnModel().GetModelInfo().UorPerMaster;
 
         BMApplication BM_APP = new BMApplication();
 

@@ -23,7 +23,7 @@ namespace JallaVex
     {
         public double OutsideDiameter, HubDiameter, δ, HalfFlangeRadius, SealDiameter, TotalLength, BodyLength, NeckLength, Width, Height, FlangeDiameter, InnerFlangeDiameter, CoreRadius, WallThickness, PrismSize, PipeRadius, BendRadius, SmallLength, OffsetLength, TabLength, FlangeRadius, CoreDiameter;
 
-        private static double UorPerMas =
+        private static double UorPerMas =>
             Session.Instance.GetActiveDgnModel().GetModelInfo().UorPerMaster;
 
         private BMApplication BM_APP = new BMApplication();

@@ -238,6 +238,7 @@ namespace JallaVex
         public Bentley.Building.Mechanical.Components.ElementHolder Flange_surface(Double aa)
         {
             var bMApplication = new BMApplication();
+            UorPerMas = Session.Instance.GetActiveDgnModel().GetModelInfo().UorPerMaster;
             ElementHolder[] p1 = new ElementHolder[11];
             if (aa == 1)
             {

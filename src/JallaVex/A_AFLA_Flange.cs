@@ -39,7 +39,7 @@ namespace JallaVex
         public double NutSize;
         public double WallThickness;
         public bool connector;
-        private static double UorPerMas = Bentley.MstnPlatformNET.Session.Instance.GetActiveDgnModel().GetModelInfo().UorPerMaster;
+        private static double UorPerMas => Bentley.MstnPlatformNET.Session.Instance.GetActiveDgnModel().GetModelInfo().UorPerMaster;
         private BMApplication BM_APP = new BMApplication();
         public double LENGTH;
         public override List<ElementHolder> Create3DElements()
